@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class FanComingSoon : MonoBehaviour
+{
+    public virtual void comingSoonButton()
+    {
+        doAction("comingSoonButton");
+    }
+
+    public virtual void closeFan()
+    {
+        doAction("closeFan");
+    }
+
+    public virtual void fbFan()
+    {
+        doAction("fbFan");
+    }
+
+    public virtual void twFan()
+    {
+        doAction("twFan");
+    }
+
+    public virtual void doAction(string action)
+    {
+        Debug.Log("Button Action=" + action);
+        GameObject gameObject = GameObject.Find("tsFacebook");
+        if (gameObject != null)
+        {
+            gameObject.SendMessage(action);
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Analytics;
+
+[Serializable]
+public class Social : MonoBehaviour
+{
+	public Texture2D sharePic;
+
+	private string socialMessage;
+
+	private GameObject gameFunctions;
+
+	public ShareMode shareMode;
+
+	public virtual void Start()
+	{
+		gameFunctions = GameObject.Find("GameFunctions");
+		string androidLink = "https://play.google.com/store/apps/details?id=" + ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).androidID;
+		string iosLink = "https://itunes.apple.com/app/id" + ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).iTunesID;
+		if (((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid != string.Empty)
+		{
+			androidLink = ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid;
+		}
+		if (((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS != string.Empty)
+		{
+			iosLink = ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS;
+		}
+		socialMessage = "Check out this game: '" + ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).gameName + "'\n\nAndroid: " + androidLink + "\niPhone/iPad: " + iosLink;
+	}
+
+	public virtual IEnumerator openNativeShare()
+	{
+		Analytics.CustomEvent("Share-PressedShareButton");
+		if (shareMode == ShareMode.Text)
+		{
+			SunShineNativeShare.ShareText(socialMessage, string.Empty + GameObject.Find("GameFunctions").GetComponent<GameFunctions>().gameName);
+		}
+		else
+		{
+			Texture2D newTexture = new Texture2D(sharePic.width, sharePic.height, TextureFormat.ARGB32, false);
+			newTexture.SetPixels(0, 0, sharePic.width, sharePic.height, sharePic.GetPixels());
+			newTexture.Apply();
+			byte[] bytes = newTexture.EncodeToPNG();
+			string destination = Application.persistentDataPath + "/SharePicture.png";
+			File.WriteAllBytes(destination, bytes);
+			yield return new WaitForSeconds(0.5f);
+			SunShineNativeShare.ShareSingleFile(destination, SunShineNativeShare.TYPE_IMAGE, socialMessage, string.Empty + GameObject.Find("GameFunctions").GetComponent<GameFunctions>().gameName);
+		}
+	}
+
+	public virtual void rateButton()
+	{
+		GameObject.Find("GameFunctions").SendMessage("rateButtonPressed");
+	}
+
+	public virtual void moreGames()
+	{
+		GameObject.Find("GameFunctions").SendMessage("showOtherGames");
+	}
+}

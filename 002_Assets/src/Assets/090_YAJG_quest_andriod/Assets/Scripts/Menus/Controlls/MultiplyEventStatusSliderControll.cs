@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MultiplyEventStatusSliderControll : MonoBehaviour {
+
+    public GameObject Slider;
+    private CanvasAlphaAppearing _canvasAlpha;
+
+    public Text MessageText;
+
+	void Awake ()
+	{
+        _canvasAlpha = Slider.GetComponent<CanvasAlphaAppearing>();
+	}
+
+    void OnEnable()
+    {
+        SwimingGearPanel.MessageEvent += EnableSlider;
+    }
+
+    void OnDisable()
+    {
+
+        SwimingGearPanel.MessageEvent -= EnableSlider;
+
+    }
+
+
+    void EnableSlider(string message)
+    {
+        MessageText.text = message;
+        Slider.gameObject.SetActive(true);
+
+        _canvasAlpha.MoreItem();
+
+    }
+}

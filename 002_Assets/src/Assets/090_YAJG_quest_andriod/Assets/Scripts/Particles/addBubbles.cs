@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class addBubbles : MonoBehaviour {
+
+
+    
+	void Awake () {
+
+	}
+	
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+
+    void OnEnable()
+    {
+        
+    }
+
+    void OnDisable()
+    {
+        
+    }
+}
