@@ -1,0 +1,24 @@
+// The yacht's rooms, in build order: room n is the scene of that name at build index n + 1.
+// ExitDoor loads (YachtSceneNames)NextSceneNumber by name; MapControll finds the room of the
+// active scene as (SceneNames)(buildIndex - 1): one list under both names.
+global using SceneNames = YachtSceneNames;
+
+public enum YachtSceneNames
+{
+    LargeBedroom,
+    Hall,
+    Corridor,
+    Dining,
+    Pool,
+    Kitchen,
+    PartyDeck,
+    CrewQuarters,
+    CrewBath,
+    Suite,
+    SuiteBath,
+    Bridge,
+    CaptainsQuarters,
+    CaptainsBath,
+    PartyRoom,
+    SeaFloor
+}
