@@ -47,24 +47,20 @@ public class CheckMenuPrefs : MonoBehaviour
 
     void OnDrag(DragGesture gesture)
     {
-        if (gesture.Phase == ContinuousGesturePhase.Started && gesture.Selection == gameObject)
+        if (gesture.Phase == ContinuousGesturePhase.Started)
         {
-            _dragging = StaticData.CheckItemInUse(MyName);
+            _dragging = gesture.Selection == gameObject && StaticData.CheckItemInUse(MyName);
         }
-    }
-
-    void OnFingerUp(FingerUpEvent e)
-    {
-        if (!_dragging)
-            return;
-
-        _dragging = false;
-
-        Ray ray = Camera.main.ScreenPointToRay(new Vector3(e.Position.x, e.Position.y, 0f));
-        RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, 1000f))
+        else if (gesture.Phase == ContinuousGesturePhase.Ended && _dragging)
         {
-            hit.transform.gameObject.SendMessage("OnOpen", gameObject, SendMessageOptions.DontRequireReceiver);
+            _dragging = false;
+
+            Ray ray = Camera.main.ScreenPointToRay(new Vector3(gesture.Position.x, gesture.Position.y, 0f));
+            RaycastHit hit;
+            if (Physics.Raycast(ray, out hit, 1000f))
+            {
+                hit.transform.gameObject.SendMessage("OnOpen", gameObject, SendMessageOptions.DontRequireReceiver);
+            }
         }
     }
 }
