@@ -195,7 +195,7 @@ using UnityEngine.SceneManagement;
 						Cam.ScalePlane = gesture.Selection.transform;
 					}
 				}
-				else if(gesture.Selection.tag == "Code")
+				else if(gesture.Selection.tag == "Code" && gesture.Selection.name == "Code")
 				{
 					if(!Coding)
 					{
