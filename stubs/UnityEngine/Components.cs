@@ -99,8 +99,8 @@ namespace UnityEngine
                 tmin = Math.Max(tmin, Math.Min(t1, t2));
                 tmax = Math.Min(tmax, Math.Max(t1, t2));
             }
-            if (tmax < tmin || tmax < 0) return -1;
-            return Math.Max(tmin, 0);
+            // As in Unity, a ray that starts inside a collider does not hit it.
+            return tmax < tmin || tmin < 0 ? -1 : tmin;
         }
     }
 
