@@ -90,6 +90,8 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        // A copy has its own event: listeners added by scripts at run time are not copied.
+        internal override void CopiedFrom(Component source) => onClick = new ButtonClickedEvent();
     }
 
     public class Slider : Selectable
