@@ -79,7 +79,8 @@ namespace UnityEngine
         }
     }
 
-    // A collider is a box: its transform's position, rotation and scale, times center and size.
+    // A collider is a box: its transform's position, rotation and scale, times center and size. A ray
+    // that starts inside it does not hit it, as in Unity.
     public class Collider : Behaviour
     {
         internal virtual Vector3 Center => Vector3.zero;
@@ -99,8 +100,8 @@ namespace UnityEngine
                 tmin = Math.Max(tmin, Math.Min(t1, t2));
                 tmax = Math.Min(tmax, Math.Max(t1, t2));
             }
-            if (tmax < tmin || tmax < 0) return -1;
-            return Math.Max(tmin, 0);
+            if (tmax < tmin || tmin < 0) return -1;
+            return tmin;
         }
     }
 

@@ -131,6 +131,7 @@ public GameObject	CongratulationScreen;
 					{
 						if(Switches[i].HasEvent && i!=39 && i!=40&& i!=43)
 						{								
+							Menu.SwitchNumber=i;
 							SwitchEventPos();
 						}					
 						A["open"].speed=2000;	
