@@ -18,6 +18,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
         static int deferDepth, sceneHandle = 1;
+        static bool launched;
         internal static int frame;
         internal static Scene ActiveScene = new Scene("Untitled", -1, 1);
         internal static readonly Scene DontDestroyScene = new Scene("DontDestroyOnLoad", -1, -1);
@@ -387,8 +388,11 @@ namespace UnityEngine
             try { if (UnityHost.SceneBuilders.TryGetValue(name, out Action build)) build(); }
             finally { EndDefer(); }
             SceneManager.RaiseSceneLoaded(ActiveScene);
-            foreach (GameObject go in AllObjects())
-                if (go.activeInHierarchy) SendMessage(go, "OnLevelWasLoaded", index, SendMessageOptions.DontRequireReceiver, true);
+            // As in Unity, OnLevelWasLoaded follows a load, not the first scene at launch.
+            if (launched)
+                foreach (GameObject go in AllObjects())
+                    if (go.activeInHierarchy) SendMessage(go, "OnLevelWasLoaded", index, SendMessageOptions.DontRequireReceiver, true);
+            launched = true;
         }
 
         // ---- the frame ----
@@ -442,7 +446,7 @@ namespace UnityEngine
                 try { DestroyNow(go); } catch (Exception) { }
             }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); pendingAwake.Clear();
-            deferDepth = 0; frame = 0; pendingLoad = null;
+            deferDepth = 0; frame = 0; pendingLoad = null; launched = false;
             ActiveScene = new Scene("Untitled", -1, sceneHandle = 1);
         }
     }

@@ -1,0 +1,31 @@
+using UnityEngine;
+using Xunit;
+
+// The start scene "main", loaded as the example does, with the game-news server on this machine.
+public class StartTest : GameTest
+{
+    static readonly GameNewsServer news = StartNews();
+
+    static GameNewsServer StartNews()
+    {
+        GameNewsServer server = new GameNewsServer();
+        server.Start();
+        return server;
+    }
+
+    [Fact]
+    public void StartSceneRunsCleanAndSelectLevelShowsTheThemeMenu()
+    {
+        WWW.Redirect(GameNewsServer.ReplacedAddress, news.Url);
+        MainScene.Open();
+        UnityHost.Run(3f);
+        Assert.Empty(UnityHost.Errors);
+        Assert.Equal("newescape", PlayerPrefs.GetString("gamenewscampaignName"));
+
+        Assert.True(Tap(GameObject.Find("SelectLevelButton")));
+        UnityHost.Step();
+        Assert.NotNull(GameObject.Find("ThemeSelectMenu/MensionButton"));
+        Assert.Null(GameObject.Find("MainMenu"));
+        Assert.Empty(UnityHost.Errors);
+    }
+}
