@@ -407,7 +407,10 @@ namespace UnityEngine
             frame++;
             Time.Advance();
 
-            List<MonoBehaviour> behaviours = AllObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            // What was destroyed before this frame (e.g. a duplicate in its Awake) gets no Start or Update.
+            var dying = new HashSet<Object>(destroyQueue.Where(d => d.at <= Time.time - Time.deltaTime + 1e-4f).Select(d => d.obj));
+            List<MonoBehaviour> behaviours = AllObjects().Where(g => !dying.Contains(g))
+                .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(mb => !dying.Contains(mb)).ToList();
             foreach (MonoBehaviour mb in behaviours)
                 if (mb.awoken && !mb.started && !mb.destroyed && mb.isActiveAndEnabled) { mb.started = true; CallLifecycle(mb, "Start"); }
             foreach (MonoBehaviour mb in behaviours)

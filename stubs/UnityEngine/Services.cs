@@ -252,9 +252,9 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            int index = Array.IndexOf(UnityHost.BuildList, sceneName);
+            int index = Array.FindIndex(UnityHost.BuildList, n => string.Equals(n, sceneName, StringComparison.OrdinalIgnoreCase));
             if (index < 0) Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-            else Engine.pendingLoad = (index, sceneName);
+            else Engine.pendingLoad = (index, UnityHost.BuildList[index]);
         }
         public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
