@@ -16,15 +16,22 @@ public class MultiplyEventStatusSliderControll : MonoBehaviour {
     void OnEnable()
     {
         SwimingGearPanel.MessageEvent += EnableSlider;
+        ExitDoor.MultiplyItemsEvent += EnableSlider;
     }
 
     void OnDisable()
     {
 
         SwimingGearPanel.MessageEvent -= EnableSlider;
+        ExitDoor.MultiplyItemsEvent -= EnableSlider;
 
     }
 
+
+    void EnableSlider(int count, int needed, string message)
+    {
+        if (count > 0 && count < needed) EnableSlider(message);
+    }
 
     void EnableSlider(string message)
     {
