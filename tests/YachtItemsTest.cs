@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // Jobs 24-27: the yacht's rooms, built as their scenes hold them and played through taps and drops.
-public class YachtRoomsTest : GameTest
+public class YachtItemsTest : GameTest
 {
     // Opens a room: Controls first, the main camera with CameraMoving, input, then the room's things.
     static void Room(string name, Action things)
