@@ -19,7 +19,7 @@ public class HintsGUI : MonoBehaviour
 
     public virtual void helperClicked()
     {
-        GameObject.Find("Hints").SendMessage("helperClicked");
+        GameObject.Find("Hints").SendMessage("helperClicked", "old");
     }
 
     public virtual void hintsRequesterYes()
