@@ -15,8 +15,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public float aspect => (float)Screen.width / Screen.height;
 
         public static Camera main => Engine.AllObjects()
@@ -43,28 +41,17 @@ namespace UnityEngine
             Vector3 v = WorldToViewportPoint(p);
             return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
-
-        public Vector3 ScreenToWorldPoint(Vector3 s)
-        {
-            float x = (s.x / Screen.width * 2 - 1) * TanHalf * aspect * s.z;
-            float y = (s.y / Screen.height * 2 - 1) * TanHalf * s.z;
-            return transform.position + transform.rotation * new Vector3(x, y, s.z);
-        }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.PositiveInfinity);
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray.origin, ray.direction, out hit, maxDistance);
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) => Raycast(ray.origin, ray.direction, out hit, maxDistance);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
         {
             hit = default;
@@ -73,7 +60,7 @@ namespace UnityEngine
             {
                 if (!c.enabled) continue;
                 float d = c.Intersect(origin, direction.normalized);
-                if (d >= 0 && d <= best) { best = d; hit = new RaycastHit { collider = c, distance = d, point = origin + direction.normalized * d }; }
+                if (d >= 0 && d <= best) { best = d; hit = new RaycastHit { collider = c }; }
             }
             return hit.collider != null;
         }
@@ -112,14 +99,11 @@ namespace UnityEngine
         internal override Vector3 Center => center;
         internal override Vector3 Size => size;
     }
-    public class MeshCollider : Collider { }
-    public class SphereCollider : Collider { }
 
     public class Renderer : Behaviour
     {
         Material mat;
         public Material material { get => mat ?? (mat = new Material()); set => mat = value; }
-        public Material sharedMaterial { get => material; set => material = value; }
         internal override void CopiedFrom(Component source) { if (mat != null) mat = new Material(mat); }
     }
     public class MeshRenderer : Renderer { }
@@ -137,7 +121,6 @@ namespace UnityEngine
         public string text = string.Empty;
         public Color color = Color.white;
         public int fontSize;
-        public float characterSize = 1f;
     }
 
     public class Font : Object { }
@@ -172,8 +155,6 @@ namespace UnityEngine
                     pixels[(y + j) * width + x + i] = colors[j * blockWidth + i];
             encoded = null;
         }
-        public Color GetPixel(int x, int y) => pixels[y * width + x];
-        public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; encoded = null; }
         public void Apply() { }
 
         // Keeps the image's bytes and reads its size from a PNG or JPEG header.
@@ -250,7 +231,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length = 1f;
-        public bool legacy = true;
         public WrapMode wrapMode;
     }
 
@@ -264,7 +244,6 @@ namespace UnityEngine
         public WrapMode wrapMode;
         public bool enabled => playing;
         public float length => clip.length;
-        public float normalizedTime { get => length > 0 ? time / length : 1; set => time = value * length; }
     }
 
     // Legacy Animation: a played clip counts as playing for its length of simulated time (at its speed).
@@ -272,13 +251,10 @@ namespace UnityEngine
     {
         List<AnimationState> states = new List<AnimationState>();
         public AnimationClip clip;
-        public bool playAutomatically = true;
         public WrapMode wrapMode;
 
         public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
         public IEnumerator GetEnumerator() => states.GetEnumerator();
-        public int GetClipCount() => states.Count;
-        public AnimationClip GetClip(string name) => this[name]?.clip;
         public bool isPlaying => states.Any(s => s.playing);
         public bool IsPlaying(string name) => this[name]?.playing ?? false;
 
@@ -298,11 +274,8 @@ namespace UnityEngine
             s.playing = true;
             return true;
         }
-        public void CrossFade(string name) => Play(name);
         public void Stop() { foreach (AnimationState s in states) { s.playing = false; s.time = 0; } }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.playing = false; s.time = 0; } }
-        public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
-        public void Sample() { }
 
         AnimationState State(AnimationClip c)
         {
@@ -339,8 +312,7 @@ namespace UnityEngine
         float playingFor = -1, delay;
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
-        public bool loop, mute, playOnAwake;
+        public bool loop;
         public int timesPlayed { get; private set; }
         public bool isPlaying => playingFor >= 0 && delay <= 0;
 
@@ -412,6 +384,5 @@ namespace UnityEngine
         public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes);
         public override bool keepWaiting => !isDone;
         public void Dispose() { }
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
     }
 }

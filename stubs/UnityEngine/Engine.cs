@@ -196,7 +196,6 @@ namespace UnityEngine
                 switch (y)
                 {
                     case WaitForSeconds w: c.resumeAt = Time.time + w.seconds; return;
-                    case WaitForSecondsRealtime w: c.resumeAt = Time.time + w.seconds; return;
                     case Coroutine other when !other.done: c.waitingFor = other; return;
                     case Coroutine _: continue;
                     case IEnumerator nested: c.stack.Push(nested); continue;
@@ -381,7 +380,6 @@ namespace UnityEngine
                 DestroyNow(go);
             destroyQueue.RemoveAll(d => d.obj.destroyed);
             ActiveScene = new Scene(name, index, ++sceneHandle);
-            Time.levelLoadTime = Time.time;
             UnityHost.loadedScenes.Add(name);
             UnityHost.Print("[scene] loaded " + name + " (" + index + ")");
             BeginDefer();

@@ -10,15 +10,10 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float levelLoadTime;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime => UnityHost.FrameTime;
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad => time - levelLoadTime;
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount => Engine.frame;
 
         internal static void Advance()
         {
@@ -29,7 +24,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = deltaTime = realtimeSinceStartup = levelLoadTime = 0;
+            time = deltaTime = realtimeSinceStartup = 0;
             timeScale = 1f;
         }
     }
@@ -40,10 +35,7 @@ namespace UnityEngine
     {
         public static string persistentDataPath { get; internal set; }
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
         public static bool isLoadingLevel => Engine.pendingLoad.HasValue;
-        public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
-        public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
         public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
 
@@ -87,7 +79,6 @@ namespace UnityEngine
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
         public static void SetInt(string key, int value) => values[key] = value;
-        public static void SetFloat(string key, float value) => values[key] = value;
         public static void SetString(string key, string value) => values[key] = value ?? string.Empty;
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
@@ -122,7 +113,6 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1024;
         public static int height { get; private set; } = 768;
-        public static float dpi => 160f;
         public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
     }
 
@@ -132,12 +122,6 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButton(int button) => false;
-        public static Vector3 mousePosition => Vector3.zero;
-        public static int touchCount => 0;
         internal static void Press(KeyCode key) => down.Add(key);
         internal static void EndFrame() => down.Clear();
     }
@@ -235,8 +219,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(string name, int buildIndex, int handle) { this.name = name; this.buildIndex = buildIndex; this.handle = handle; }
         public string name { get; }
         public int buildIndex { get; }
-        public bool isLoaded => handle != 0;
-        public bool IsValid() => handle != 0;
         public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
         public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
         public override bool Equals(object o) => o is Scene s && s.handle == handle;
@@ -246,7 +228,6 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCountInBuildSettings => UnityHost.BuildList.Length;
         public static Scene GetActiveScene() => Engine.ActiveScene;
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);

@@ -16,7 +16,6 @@ namespace UnityEngine.Events
     {
         protected readonly List<TAction> listeners = new List<TAction>();
         public void AddListener(TAction call) => listeners.Add(call);
-        public void RemoveListener(TAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
         protected List<TAction> Snapshot() => new List<TAction>(listeners);
     }
@@ -81,12 +80,7 @@ namespace UnityEngine.UI
         public float fillAmount = 1f;
     }
 
-    public class Selectable : Behaviour
-    {
-        public bool interactable = true;
-    }
-
-    public class Button : Selectable
+    public class Button : Behaviour
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
@@ -94,7 +88,7 @@ namespace UnityEngine.UI
         internal override void CopiedFrom(Component source) => onClick = new ButtonClickedEvent();
     }
 
-    public class Slider : Selectable
+    public class Slider : Behaviour
     {
         public class SliderEvent : UnityEvent<float> { }
         float current;
@@ -118,20 +112,15 @@ namespace UnityEngine.UI
 
     public class ScrollRect : Behaviour
     {
-        public RectTransform content;
         public bool vertical = true;
         public Vector2 normalizedPosition;
-        public float verticalNormalizedPosition { get => normalizedPosition.y; set => normalizedPosition.y = value; }
-        public float horizontalNormalizedPosition { get => normalizedPosition.x; set => normalizedPosition.x = value; }
     }
 
-    public class InputField : Selectable
+    public class InputField : Behaviour
     {
         public class OnChangeEvent : UnityEvent<string> { }
-        public class SubmitEvent : UnityEvent<string> { }
         string current = string.Empty;
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public string text
         {
             get => current;
