@@ -113,7 +113,6 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public bool vertical = true;
-        public Vector2 normalizedPosition;
     }
 
     public class InputField : Behaviour
