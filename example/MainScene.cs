@@ -224,7 +224,8 @@ public static class MainScene
         soon.page1 = Go("Page1", soon.requesterGO.transform, typeof(UIPanel));
         soon.page2 = Go("Page2", soon.requesterGO.transform, typeof(UIPanel));
 
-        Off(Go("RequesterFan", Go("Panel-RequesterFan", r, typeof(UIPanel), typeof(RequesterFan), typeof(FanComingSoon)).transform));
+        RequesterFan fan = Go("Panel-RequesterFan", r, typeof(UIPanel), typeof(RequesterFan), typeof(FanComingSoon)).GetComponent<RequesterFan>();
+        fan.requesterGO = Off(Go("RequesterFan", fan.transform));
 
         QuickMessage message = At(Go("Panel-QuickMessage", r, typeof(UIPanel), typeof(QuickMessage)), 0f, -5000f).GetComponent<QuickMessage>();
         message.requesterGO = Dialog("QuickMessage", message.transform, out UILabel _, out message.infoText);
