@@ -9,15 +9,6 @@ using Xunit;
 // StoreKit on the one object "Hints") and, for the hints, a level that holds its GUI and input object.
 public class HintsStoreTest : GameTest
 {
-    static readonly GameNewsServer news = StartNews();
-
-    static GameNewsServer StartNews()
-    {
-        GameNewsServer server = new GameNewsServer();
-        server.Start();
-        return server;
-    }
-
     // The level's GUI (Pleyer_Menu on "_GUI", Pleyer_Menu_Prison on "!!initGUI"): counts the hints it shows.
     class LevelGUI : MonoBehaviour { public int shown; void tsShowHint() => shown++; }
 
@@ -29,8 +20,7 @@ public class HintsStoreTest : GameTest
 
     static void Main(float seconds = 2f)
     {
-        WWW.Redirect(GameNewsServer.ReplacedAddress, news.Url);
-        MainScene.Open();
+        OpenStartScene();
         UnityHost.Run(seconds);
     }
 

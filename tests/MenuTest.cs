@@ -8,9 +8,6 @@ using Xunit;
 // The main menu and the requesters under the start scene's UI root, on the start scene as the example loads it.
 public class MenuTest : GameTest
 {
-    static readonly GameNewsServer news = StartNews();
-    static GameNewsServer StartNews() { var s = new GameNewsServer(); s.Start(); return s; }
-
     // The object a requester calls back ("Go"), or one whose own script gets a message: what it got.
     public class Calls : MonoBehaviour
     {
@@ -26,8 +23,7 @@ public class MenuTest : GameTest
     void Start(int level = 0)
     {
         if (level > 0) PlayerPrefs.SetInt("Level", level);
-        WWW.Redirect(GameNewsServer.ReplacedAddress, news.Url);
-        MainScene.Open();
+        OpenStartScene();
         UnityHost.Run(1f);
         back = Make<Calls>("Receiver");
     }

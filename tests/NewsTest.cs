@@ -5,11 +5,9 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-// Game news on the start scene, against the local game-news server (one for the class, as StartTest).
+// Game news on the start scene, against the game-news server on this machine.
 public class NewsTest : GameTest
 {
-    static readonly GameNewsServer news = Serve(null);
-
     static GameNewsServer Serve(string folder)
     {
         GameNewsServer server = new GameNewsServer(folder);
@@ -21,8 +19,7 @@ public class NewsTest : GameTest
     // before runs once the scene is built, before its first frame.
     internal static void Boot(string url = null, Action before = null)
     {
-        WWW.Redirect(GameNewsServer.ReplacedAddress, url ?? news.Url);
-        MainScene.Open();
+        OpenStartScene(url);
         before?.Invoke();
         UnityHost.Run(3f);
     }

@@ -4,20 +4,10 @@ using Xunit;
 // The start scene "main", loaded as the example does, with the game-news server on this machine.
 public class StartTest : GameTest
 {
-    static readonly GameNewsServer news = StartNews();
-
-    static GameNewsServer StartNews()
-    {
-        GameNewsServer server = new GameNewsServer();
-        server.Start();
-        return server;
-    }
-
     [Fact]
     public void StartSceneRunsCleanAndSelectLevelShowsTheThemeMenu()
     {
-        WWW.Redirect(GameNewsServer.ReplacedAddress, news.Url);
-        MainScene.Open();
+        OpenStartScene();
         UnityHost.Run(3f);
         Assert.Empty(UnityHost.Errors);
         Assert.Equal("newescape", PlayerPrefs.GetString("gamenewscampaignName"));
