@@ -126,7 +126,7 @@ public class HintsStoreTest : GameTest
     [Fact]
     public void PromoOnlyWhenTheYachtCostsOverOnePointTwoTimesThePromo()
     {
-        MainScene.Open();
+        OpenStartScene();
         UnityHost.Step(); // started; the store answers a frame later
         foreach (decimal promo in new[] { 0m, 2.99m })
         {
@@ -146,7 +146,7 @@ public class HintsStoreTest : GameTest
     [Fact]
     public void StoreKitPrefixesItsProductsWithTheBundleId()
     {
-        MainScene.Open();
+        OpenStartScene();
         StoreKit store = F("Hints").GetComponent<StoreKit>();
         store.products = new[] { "2hints", "com.dormeza.escape.5hints", "com.example.other.yacht", "yachtpromo" };
         UnityHost.Run(1f);
