@@ -6,7 +6,6 @@
 // object replaces the one already running there, as iTween does.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -14,12 +13,7 @@ public class iTween : MonoBehaviour
 {
     enum Kind { Move, Scale, Value }
 
-    static readonly List<iTween> running = new List<iTween>();
-    static int launched;
-    static iTween() { UnityHost.Resetting += () => running.Clear(); }
-
     Kind kind;
-    int order;
     Hashtable args;
     float duration = 1f, delay, elapsed;
     bool begun, finished, local;
@@ -54,13 +48,11 @@ public class iTween : MonoBehaviour
         foreach (DictionaryEntry e in given) a[e.Key is string s ? s.ToLowerInvariant() : e.Key] = e.Value;
         iTween t = target.AddComponent<iTween>();
         t.kind = kind;
-        t.order = ++launched;
         t.args = a;
         if (a.ContainsKey("time")) t.duration = Num(a["time"]);
         if (a.ContainsKey("delay")) t.delay = Num(a["delay"]);
         t.local = a.ContainsKey("islocal") && Convert.ToBoolean(a["islocal"]);
         t.ease = Ease(a.ContainsKey("easetype") ? a["easetype"] as string : "easeoutexpo");
-        running.Add(t);
     }
 
     static float Num(object o) => Convert.ToSingle(o, CultureInfo.InvariantCulture);
@@ -85,9 +77,11 @@ public class iTween : MonoBehaviour
     {
         begun = true;
         if (kind != Kind.Value)
-            foreach (iTween other in running.ToArray())
-                if (other.order < order && other.kind == kind && other.gameObject == gameObject)
-                    other.Dispose();
+            foreach (iTween other in GetComponents<iTween>())
+            {
+                if (other == this) break;
+                if (other.kind == kind && !other.finished) other.Dispose();
+            }
         if (kind == Kind.Value) { fromF = Num(args["from"]); toF = Num(args["to"]); return; }
         string whole = kind == Kind.Move ? "position" : "scale";
         fromV = kind == Kind.Scale ? transform.localScale : local ? transform.localPosition : transform.position;
@@ -123,7 +117,6 @@ public class iTween : MonoBehaviour
     void Dispose()
     {
         finished = true;
-        running.Remove(this);
         Destroy(this);
     }
 
@@ -136,8 +129,6 @@ public class iTween : MonoBehaviour
         target.SendMessage(method, param, SendMessageOptions.DontRequireReceiver);
     }
 
-    void OnDestroy() => running.Remove(this);
-
     // The easing curves by iTween's names (any case); an unknown name runs linear.
     static Func<float, float> Ease(string name)
     {
@@ -146,12 +137,9 @@ public class iTween : MonoBehaviour
         {
             case "easeinquad": return t => t * t;
             case "easeoutquad": return t => t * (2f - t);
-            case "easeinoutquad": return t => t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
             case "easeincubic": return t => t * t * t;
             case "easeoutcubic": return t => { t -= 1f; return t * t * t + 1f; };
-            case "easeinoutcubic": return t => t < 0.5f ? 4f * t * t * t : (t - 1f) * (2f * t - 2f) * (2f * t - 2f) + 1f;
             case "easeoutexpo": return t => 1f - Mathf.Pow(2f, -10f * t);
-            case "easeinback": return t => t * t * ((s + 1f) * t - s);
             case "easeoutback": return t => { t -= 1f; return t * t * ((s + 1f) * t + s) + 1f; };
             case "easeoutbounce": return Bounce;
             default: return t => t;
