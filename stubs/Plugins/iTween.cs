@@ -1,9 +1,8 @@
 // Stand-in for the iTween tweening plug-in: MoveTo, ScaleTo and ValueTo with the Hashtable keys the
-// scripts pass (x/y/z, position, scale, islocal, from/to, time, delay, easetype, onupdate,
-// onupdatetarget, onupdateparams, oncomplete, oncompletetarget, oncompleteparams). A call adds an
-// iTween component to the target; it runs on the simulated clock (Time.deltaTime), ends exactly on the
-// target value, sends its callbacks with SendMessage and removes itself. A new move or scale on an
-// object replaces the one already running there, as iTween does.
+// scripts pass (x/y/z, position, scale, islocal, from/to, time, easetype, onupdate, oncomplete,
+// oncompletetarget). A call adds an iTween component to the target; it runs on the simulated clock
+// (Time.deltaTime), ends exactly on the target value, sends its callbacks with SendMessage and removes
+// itself. A new move or scale on an object replaces the one already running there, as iTween does.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -15,7 +14,7 @@ public class iTween : MonoBehaviour
 
     Kind kind;
     Hashtable args;
-    float duration = 1f, delay, elapsed;
+    float duration = 1f, elapsed;
     bool begun, finished, local;
     Vector3 fromV, toV;
     float fromF, toF;
@@ -50,7 +49,6 @@ public class iTween : MonoBehaviour
         t.kind = kind;
         t.args = a;
         if (a.ContainsKey("time")) t.duration = Num(a["time"]);
-        if (a.ContainsKey("delay")) t.delay = Num(a["delay"]);
         t.local = a.ContainsKey("islocal") && Convert.ToBoolean(a["islocal"]);
         t.ease = Ease(a.ContainsKey("easetype") ? a["easetype"] as string : "easeoutexpo");
     }
@@ -60,12 +58,7 @@ public class iTween : MonoBehaviour
     void Update()
     {
         if (finished) return;
-        if (!begun)
-        {
-            delay -= Time.deltaTime;
-            if (delay > 0f) return;
-            Begin();
-        }
+        if (!begun) Begin();
         elapsed += Time.deltaTime;
         if (elapsed >= duration) { Finish(); return; }
         Apply(ease(elapsed / duration));
@@ -87,7 +80,7 @@ public class iTween : MonoBehaviour
         fromV = kind == Kind.Scale ? transform.localScale : local ? transform.localPosition : transform.position;
         toV = fromV;
         if (args.ContainsKey(whole))
-            toV = args[whole] is Transform tr ? (kind == Kind.Scale ? tr.localScale : local ? tr.localPosition : tr.position) : (Vector3)args[whole];
+            toV = (Vector3)args[whole];
         else
         {
             if (args.ContainsKey("x")) toV.x = Num(args["x"]);
@@ -125,7 +118,7 @@ public class iTween : MonoBehaviour
         if (!args.ContainsKey(name)) return;
         if (!(args[name] is string method)) { Debug.LogError("iTween Error: callback method references must be passed as a String"); return; }
         GameObject target = args[name + "target"] as GameObject ?? gameObject;
-        object param = kind == Kind.Value && name == "onupdate" ? valueNow : args[name + "params"];
+        object param = kind == Kind.Value && name == "onupdate" ? (object)valueNow : null;
         target.SendMessage(method, param, SendMessageOptions.DontRequireReceiver);
     }
 
