@@ -108,7 +108,7 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        public const string CatalogueFile = "Purchasing.catalogue.json";
+        const string CatalogueFile = "Purchasing.catalogue.json";
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
@@ -145,11 +145,10 @@ namespace UnityEngine.Purchasing
 
         static Dictionary<string, ProductMetadata> ReadCatalogue()
         {
-            string dir = Path.GetDirectoryName(typeof(UnityPurchasing).Assembly.Location);
-            string path = new[] { Path.Combine(dir, CatalogueFile), Path.Combine(dir, "UnityEngine", CatalogueFile) }.FirstOrDefault(File.Exists);
-            if (path == null)
+            string path = Path.Combine(Path.GetDirectoryName(typeof(UnityPurchasing).Assembly.Location), CatalogueFile);
+            if (!File.Exists(path))
             {
-                Debug.LogError("Store stand-in: no " + CatalogueFile + " beside " + dir);
+                Debug.LogError("Store stand-in: no " + path);
                 return null;
             }
             using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
