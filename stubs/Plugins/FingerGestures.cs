@@ -4,7 +4,6 @@
 // methods below; each picks the touched object with a raycast from Camera.main and sends its
 // message(s) to every active object. Nothing is sent while no FingerGestures component is on an
 // active object: the scripts switch input off by deactivating that object.
-using System.Collections.Generic;
 using UnityEngine;
 
 public enum ContinuousGesturePhase { None, Started, Updated, Ended }
@@ -42,23 +41,10 @@ public class FingerGestures : MonoBehaviour
         public Finger(int index) { Index = index; }
     }
 
-    static readonly HashSet<FingerGestures> enabledOnes = new HashSet<FingerGestures>();
     static readonly Finger finger0 = new Finger(0);
-    static FingerGestures() { UnityHost.Resetting += () => enabledOnes.Clear(); }
-
-    void OnEnable() => enabledOnes.Add(this);
-    void OnDisable() => enabledOnes.Remove(this);
 
     // True while a FingerGestures component is on an active object.
-    public static bool InputOn
-    {
-        get
-        {
-            foreach (FingerGestures f in enabledOnes)
-                if (f != null && f.isActiveAndEnabled) return true;
-            return false;
-        }
-    }
+    public static bool InputOn => Object.FindObjectOfType<FingerGestures>() != null;
 
     // The object a touch at this screen position lands on, or null.
     public static GameObject Pick(Vector2 screenPos)
