@@ -270,7 +270,7 @@ namespace UnityEngine
         }
 
         // ---- Instantiate ----
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -278,9 +278,8 @@ namespace UnityEngine
             GameObject copy = CloneTree(source, map);
             copy.name = source.name + "(Clone)";
             foreach (var pair in map.ToList()) if (pair.Key is Component comp) Remap((Component)pair.Value, comp, map);
-            if (parent != null) copy.transform.SetParent(parent, false);
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             foreach (var pair in map) if (pair.Value is MonoBehaviour mb) ComponentAdded(mb);
             return map[original];
         }
