@@ -18,7 +18,7 @@ public class HintsStoreTest : GameTest
     static Hints H => F("Hints").GetComponent<Hints>();
     static YachtAd Ad => F("Panel-MainMenuYachtAds").GetComponent<YachtAd>();
 
-    static void Main(float seconds = 2f)
+    static void OpenMain(float seconds = 2f)
     {
         OpenStartScene();
         UnityHost.Run(seconds);
@@ -49,7 +49,7 @@ public class HintsStoreTest : GameTest
     public void HintButtonAsksThenTheLevelShowsItsHintAndOneIsSpent()
     {
         ObscuredPrefs.SetInt("h", 3);
-        Main();
+        OpenMain();
         LevelGUI gui = Level("Level_02");
 
         F("Panel-Hints").SendMessage("helperClicked"); // the helper button (HintsGUI)
@@ -69,7 +69,7 @@ public class HintsStoreTest : GameTest
     public void OneHintZeroHintsAndTheFreeRepeatInThePrison()
     {
         ObscuredPrefs.SetInt("h", 1);
-        Main();
+        OpenMain();
         Level("Level_02");
         F("Hints").SendMessage("helperClicked", "old");
         Assert.Equal("You have one hint\nDo you\nwant to use it now?", Text("Label-HintsRequester"));
@@ -98,7 +98,7 @@ public class HintsStoreTest : GameTest
     [Fact]
     public void StartUpPricesReachTheLabelsAndPaidPurchasesAddHints()
     {
-        Main();
+        OpenMain();
         Assert.Equal("1,99 €", Text("Panel-Purchase/Button-2Hints/Price/Label-Price"));
         Assert.Equal("3,99 €", Text("Panel-Purchase/Button-5Hints/Price/Label-Price"));
         Assert.Equal("4,99 €", Ad.yachtPrice.text);
@@ -156,7 +156,7 @@ public class HintsStoreTest : GameTest
     [Fact]
     public void YachtOfferOpensClosesAndSellsTheYacht()
     {
-        Main();
+        OpenMain();
         Ad.hideMMAd();
         Assert.False(Ad.yachtMMAd.activeSelf);
         Ad.showMMAd();
@@ -186,7 +186,7 @@ public class HintsStoreTest : GameTest
         Assert.Empty(UnityHost.Errors);
 
         Restart();
-        Main();
+        OpenMain();
         Assert.True(Ad.playButton.activeSelf);
         F("Panel-MainMenuYachtAds").SendMessage("showBigAd");
         UnityHost.Step(2);
@@ -196,7 +196,7 @@ public class HintsStoreTest : GameTest
     [Fact]
     public void PrisonGameOverOffersTheYachtThenShowsTheGameOverScreen()
     {
-        Main();
+        OpenMain();
         Level("Prison");
         F("Panel-MainMenuYachtAds").SendMessage("prisonGameOver");
         UnityHost.Run(1f);
