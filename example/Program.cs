@@ -1,7 +1,8 @@
 // The engine's part: starts the game on the start scene "main" and runs its frames, with the
 // game-news server replaced by a local one. Typed commands (one a line, end of input = quit):
 //   tap <object name or path>        a finger tap where the main camera sees the object
-//   press <object> <method> [arg]    SendMessage to the object (arg: an int if it parses, else a string)
+//   press <object> <method> [arg]    SendMessage to the object (arg: an int if it parses, else a string);
+//                                    not the messages only the store sends after a payment
 //   escape                           the Escape key for one frame
 //   wait <seconds>                   runs the game that long
 //   quit
@@ -14,6 +15,9 @@ using UnityEngine;
 
 public static class Program
 {
+    // Sent only by the store's own path after a paid purchase (Purchaser -> StoreKit -> YachtAd / Hints).
+    static readonly string[] StoreOnly = { "purchaseSuccess", "yachtPurchased", "iosPurchaseYachtGameOver", "updateHints", "addHints" };
+
     public static void Main(string[] args)
     {
         GameNewsServer news = new GameNewsServer();
@@ -58,6 +62,7 @@ public static class Program
                 break;
             case "press":
                 if (w.Length < 3) { Console.WriteLine("press <object> <method> [arg]"); break; }
+                if (StoreOnly.Contains(w[2])) { Console.WriteLine(w[2] + " is sent only by the store after a payment: no button sends it"); break; }
                 if (w.Length < 4) go.SendMessage(w[2]);
                 else if (int.TryParse(w[3], out int n)) go.SendMessage(w[2], n);
                 else go.SendMessage(w[2], string.Join(" ", w.Skip(3)));

@@ -194,6 +194,20 @@ public class HintsStoreTest : GameTest
     }
 
     [Fact]
+    public void TheExampleRefusesTheMessagesOnlyAPaidPurchaseSends()
+    {
+        var output = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetIn(new System.IO.StringReader("press Hints purchaseSuccess com.dormeza.escape.yacht\npress Hints updateHints 5\npress Panel-MainMenuYachtAds yachtPurchased\nquit\n"));
+        System.Console.SetOut(output);
+        try { Program.Main(new[] { Application.persistentDataPath }); }
+        finally { System.Console.SetOut(console); }
+        Assert.Contains("updateHints is sent only by the store after a payment: no button sends it", output.ToString());
+        Assert.False(ObscuredPrefs.HasKey("h"));
+        Assert.False(Ad.isYachtPurchased());
+    }
+
+    [Fact]
     public void PrisonGameOverOffersTheYachtThenShowsTheGameOverScreen()
     {
         OpenMain();
