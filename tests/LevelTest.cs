@@ -30,8 +30,8 @@ public class LevelTest : GameTest
     // object behind plane i+1, where the next gadget comes down. The three code wheels lie below.
     void Level(string scene, params string[] names)
     {
-        UnityHost.BuildList = new[] { "main", "Tutorial", "Level_01", "Level_04", "Level_07" };
-        UnityHost.Open(scene, () => Build(scene == "Tutorial", names));
+        UnityHost.BuildList = new[] { "main", "Tutorial", "Level_01", "Level_04", "Level_07", "Level_A5" };
+        UnityHost.Open(scene, () => { Build(scene == "Tutorial", names); OnUILayer(F("UI").transform, F("CodePlane").transform); });
         UnityHost.Step();
     }
 
@@ -42,7 +42,7 @@ public class LevelTest : GameTest
         cam = camGo.GetComponents<MonoBehaviour>()[0];
         Transform ui = Obj("UI", camGo.transform, 0, 0, 100);
         ui.localScale = Vector3.one * 0.15035f; // 200 tan 30° / 768
-        Make("_FingerGestureObj", null, typeof(FingerGestures));
+        Make<FingerGestures>("_FingerGestureObj").guiOnUILayer = true;
         Make("GameFunctions", null, typeof(GameFunctions), typeof(CBridge));
         var panel = Make<RequesterCode>("Panel-RequesterCode");
         panel.requesterGO = Off("Requester", panel.transform);
@@ -54,7 +54,7 @@ public class LevelTest : GameTest
         Set(menu, "Menu_Plane", Obj("Menu_Plane", ui, 0, -330, 0));
         Transform pause = Obj("PauseButton", ui, -450, 330, 0, 50);
         Set(menu, "PauseButton", pause.gameObject); Set(list, "PauseButton", pause);
-        Transform back = Obj("BackButton", ui, 450, -330, 0, 50);
+        Transform back = Obj("BackButton", ui, -450, -330, 0, 50);
         back.gameObject.SetActive(false);
         Set(menu, "BackButton", back);
         GameObject po = Obj("PauseObject", ui, 0, 0, 0).gameObject;
@@ -101,6 +101,11 @@ public class LevelTest : GameTest
             return;
         }
         Set(list, "FirstGadgetPlane", planes[0]); Set(list, "CameraMove", cam);
+        GameObject titan = Off("TitaniumMenu", ui); // the titanium lock: digits, and the level choice
+        Set(list, "TitaniumMenu", titan); Set(list, "TitaniumLoad", Off("TitaniumLoad", ui)); Set(list, "TitaniumActive", Off("TitaniumActive", ui));
+        Set(list, "Titaniumtext", Make<TextMesh>("Titaniumtext", titan.transform)); Set(list, "TitaniumCode", new[] { "7245" });
+        for (int d = 0; d < 10; d++) Obj(d.ToString(), titan.transform, 60 * d - 300, 0, 0, 50, "Numbers");
+        Obj("Level5", titan.transform, 300, -200, 0, 50);
         Set(list, "TakeGadgetParticle", Make<ParticleSystem>("Sparks"));
         Set(menu, "HintButton", Obj("HintButton", ui, 450, 330, 0, 50).gameObject);
         Set(menu, "HintArrow", Off("HintArrow", ui)); Set(menu, "HA", Make("HA", ui));
@@ -197,8 +202,43 @@ public class LevelTest : GameTest
         Assert.Equal(101, Y(0, "Gadget"), 3);
         Assert.Equal(99, Y(0, "Event_Gadget"), 3);
         Assert.Equal(1, Y(1, "Gadget"), 3);
-        Assert.True(M.PauseButton.activeSelf && !M.Coding);
+        Assert.True(M.PauseButton.activeSelf && !M.Coding && FingerGestures.InputOn); // a wheel is not the digit panel's "Code"
         Assert.Empty(UnityHost.Errors);
+    }
+
+    [Fact]
+    public void TitaniumCodeOpensAndTheNextTapOnTheRoomZooms()
+    {
+        Level("Level_01", "TitaniumKey", "Box");
+        Zoom(0);
+        Tap(F("TitaniumKey"));
+        UnityHost.Run(0.3f);
+        Assert.True(M.SetTitan && F("TitaniumMenu") != null);
+        foreach (char d in "7245") Tap(F(d.ToString()));
+        Assert.Equal("Right !", F("Titaniumtext").GetComponent<TextMesh>().text);
+        Assert.True(M.Scaling); // the digits' taps reach no room object
+        UnityHost.Run(0.6f);
+        Assert.True(!M.SetTitan && F("TitaniumMenu") == null);
+        Assert.Equal(101, Y(0, "Gadget"), 3);
+        Tap(F("BackButton"));
+        UnityHost.Run(1.5f);
+        Assert.False(M.Scaling);
+        Zoom(1);
+        Assert.True(M.Scaling);
+        Assert.Empty(UnityHost.Errors);
+    }
+
+    [Fact]
+    public void LevelChoiceOpensLevelFiveForTheMainMenu()
+    {
+        Level("Level_01", "TitaniumKey");
+        Zoom(0);
+        Tap(F("TitaniumKey"));
+        UnityHost.Run(0.3f);
+        Tap(F("Level5"));
+        Assert.Equal((16, 1), (PlayerPrefs.GetInt("OpenedLevel"), PlayerPrefs.GetInt("BreackLevels")));
+        UnityHost.Run(1.1f);
+        Assert.Equal("Level_A5", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -252,6 +292,9 @@ public class LevelTest : GameTest
     {
         Level("Tutorial", "AccessCard", "Code");
         var tut = (PMenuTutorial)menu;
+        Tap(F("PauseButton")); Tap(F("SoundOffButton"));
+        Assert.Equal(("sound:off", 0f), (tut.SoundText.text, AudioListener.volume));
+        Tap(F("ResumeButton"));
         Zoom(0);
         Tap(P(0, "Gadget").gameObject);
         Assert.True(tut.Showing);

@@ -33,7 +33,7 @@ public class PrisonTest : GameTest
     {
         GameObject cam = Make("Main Camera", null, typeof(Camera), typeof(Camera_Move_Prison));
         cam.tag = "MainCamera";
-        Make<FingerGestures>("!!FingerGestureObj");
+        Make<FingerGestures>("!!FingerGestureObj").guiOnUILayer = true;
         Transform gui = Make("GUI", cam.transform).transform;
         gui.localPosition = V(0, 0, 400);
         gui.localScale = Vector3.one * 0.6014f; // 1024x768 GUI units fill the view
@@ -62,6 +62,7 @@ public class PrisonTest : GameTest
         M.MapArrow = Make("MapArrow", map); M.MapCodeBar = Off(Make("MapCodeBar", map)); M.MapPassword = Off(Make("MapPassword", map));
         M.MapNeedToFind = Make<TextMesh>("MapNeedToFind", map);
         Off(M.Map);
+        Box("Walls", null, V(0, 0, 40), 1).transform.localScale = V(100, 100, 1); // the room around: a tap on the GUI has the room behind it
         M.ArrOfArrows = Enumerable.Range(0, 23).Select(i => Box("Arrow" + i, null, V(i - 11, 10.5f, 24), 0.4f, "CameraChangePosition")).ToArray();
         M.ArrPointofChangaPosition = Enumerable.Range(0, 23).Select(i => V((i - 12) * 0.5f, 0)).ToArray();
         M.PasswordTexts = Enumerable.Range(0, 8).Select(i => Make("Letter" + i, gui, typeof(TextMesh), typeof(MeshRenderer)).GetComponent<TextMesh>()).ToArray();
@@ -139,7 +140,7 @@ public class PrisonTest : GameTest
     void Open()
     {
         UnityHost.BuildList = new[] { "main", "Prison" };
-        UnityHost.Open("Prison", Build);
+        UnityHost.Open("Prison", () => { Build(); OnUILayer(GameObject.Find("GUI").transform); });
         UnityHost.Step();
     }
 

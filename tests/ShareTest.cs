@@ -41,7 +41,7 @@ public class ShareTest : GameTest
     }
 
     [Fact]
-    public void FreeHintReachesTsFacebookThreeTimesANetwork()
+    public void FreeHintReachesTsFacebookAndGivesAHintThreeTimesANetwork()
     {
         NewsTest.Boot();
         GameObject purchase = Find("Panel-Purchase");
@@ -50,6 +50,7 @@ public class ShareTest : GameTest
         Assert.Equal(3, UnityHost.OpenedUrls.Count(u => u.StartsWith("https://www.facebook.com/sharer/sharer.php?u=https%3A%2F%2Fplay.google.com")));
         Assert.Equal(1, UnityHost.OpenedUrls.Count(u => u.StartsWith("https://twitter.com/intent/tweet?text=")));
         Assert.Equal(3, Analytics.RecordedEvents.Count(e => e == "fbButtonFreeHint"));
+        Assert.Equal(4, CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("h")); // a hint a counted share
         Assert.Empty(UnityHost.Errors);
     }
 

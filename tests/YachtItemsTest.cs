@@ -97,6 +97,8 @@ public class YachtItemsTest : GameTest
         Action build = () =>
         {
             drawer = Item<OpenItem>("Drawer", 0, 0);
+            drawer._ItemnameRegisration = drawer.gameObject.AddComponent<ItemnameRegisrationInversePutBack>();
+            drawer.RegiseredName = _ItemNames.Yaht_tanningOil; // open: its item out of use
             safe = Item<OpenItem>("Safe", -2, 0, false);
             safe.gameObject.AddComponent<ShelfLockedDoor>();
             safe.lockedSound = _SoundNames.DoorLocked; safe.myOpenSound = _SoundNames.DoorOpen;
@@ -113,10 +115,12 @@ public class YachtItemsTest : GameTest
         Assert.False(drawer.ON);
         Assert.Equal(0, PlayerPrefs.GetInt("DrawerYachtHall"));
         Assert.Equal(1, open.timesPlayed);
+        Assert.True(StaticData.CheckItemInUse(_ItemNames.Yaht_tanningOil) && PlayerPrefs.GetInt("Yaht_tanningOilUsed", -1) == 0);
         UnityHost.Run(0.6f);
         foreach (Component c in new OpenItem[] { drawer, safe, shelf, door }) Tap(c.gameObject);
         Assert.False(safe.ON);
         Assert.Equal(1, locked.timesPlayed);
+        Assert.False(StaticData.CheckItemInUse(_ItemNames.Yaht_tanningOil) || PlayerPrefs.HasKey("Yaht_tanningOilUsed"));
         UnityHost.Run(2);
         Assert.Equal(2.5f, shelf.transform.localPosition.x, 3);
         Assert.Equal(90, door.transform.localEulerAngles.y, 1);

@@ -51,12 +51,12 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray.origin, ray.direction, out hit, maxDistance);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask = ~0) => Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask);
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask = ~0)
         {
             hit = default;
             float best = maxDistance;
-            foreach (Collider c in Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()))
+            foreach (Collider c in Engine.AllObjects().Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0).SelectMany(g => g.GetComponents<Collider>()))
             {
                 if (!c.enabled) continue;
                 float d = c.Intersect(origin, direction.normalized);

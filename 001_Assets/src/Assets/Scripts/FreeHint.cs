@@ -12,6 +12,7 @@ public class FreeHint : MonoBehaviour
             PlayerPrefs.SetInt("fhfb", @int);
             PlayerPrefs.Save();
             UnityEngine.Analytics.Analytics.CustomEvent("fbButtonFreeHint");
+            GameObject.Find("Hints").SendMessage("addHints", 1);
         }
     }
 
@@ -25,6 +26,7 @@ public class FreeHint : MonoBehaviour
             PlayerPrefs.SetInt("fhtw", @int);
             PlayerPrefs.Save();
             UnityEngine.Analytics.Analytics.CustomEvent("twButtonFreeHint");
+            GameObject.Find("Hints").SendMessage("addHints", 1);
         }
     }
 

@@ -195,7 +195,7 @@ using UnityEngine.SceneManagement;
 						Cam.ScalePlane = gesture.Selection.transform;
 					}
 				}
-				else if(gesture.Selection.tag == "Code" && gesture.Selection.name == "Code")
+				else if(gesture.Selection.tag == "Code")
 				{
 					if(!Coding)
 					{
@@ -588,7 +588,7 @@ using UnityEngine.SceneManagement;
                         GList.TitaniumMenu.SetActive(false);
 
                         PlayerPrefs.SetInt("OpenedLevel", 16);
-                        PlayerPrefs.SetInt("BreackLeves", 1);
+                        PlayerPrefs.SetInt("BreackLevels", 1);
 
                         Invoke("LoadLevel", 1f);
                         break;

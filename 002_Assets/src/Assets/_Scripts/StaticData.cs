@@ -91,7 +91,8 @@ public static class StaticData
       
         ItemInUse[(int)name] = set;
         string itemPref = GetItemPrefName(name);
-        PlayerPrefs.SetInt(itemPref, 0);
+        if (set) PlayerPrefs.SetInt(itemPref, 0);
+        else PlayerPrefs.DeleteKey(itemPref);
 
         if (RegisterTakeItem != null)
         {

@@ -256,10 +256,12 @@ public class PMenuTutorial : MonoBehaviour
                         if (SoundText.text == "sound:off")
                         {
                             SoundText.text = "sound:on";
+                            AudioListener.volume = 1f;
                         }
                         else
                         {
                             SoundText.text = "sound:off";
+                            AudioListener.volume = 0f;
                         }
                         break;
 

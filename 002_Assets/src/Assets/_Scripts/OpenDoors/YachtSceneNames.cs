@@ -1,7 +1,6 @@
 // The yacht's rooms, in build order: room n is the scene of that name at build index n + 1.
 // ExitDoor loads (YachtSceneNames)NextSceneNumber by name; MapControll finds the room of the
-// active scene as (SceneNames)(buildIndex - 1): one list under both names.
-global using SceneNames = YachtSceneNames;
+// active scene as (YachtSceneNames)(buildIndex - 1).
 
 public enum YachtSceneNames
 {

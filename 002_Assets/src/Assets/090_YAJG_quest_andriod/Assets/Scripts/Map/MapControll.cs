@@ -53,7 +53,7 @@ public class MapControll : MonoBehaviour {
         Vector2 otherPos = new Vector2();
         foreach (var position in PlayerPositions)
         {
-            if (position.SceneName == (SceneNames)(_currentSceneNum) )
+            if (position.SceneName == (YachtSceneNames)(_currentSceneNum) )
             {
                 ScrollMap.ScrollFloor(position.floor);
                 otherPos =  position.Extended ? position.ExtendedPositions[StaticData.GetCameraPos()].position : position.Position.position;
@@ -153,7 +153,7 @@ public class MapControll : MonoBehaviour {
     public struct ScenePositions
     {
         public Transform Position;
-        public SceneNames SceneName;
+        public YachtSceneNames SceneName;
         public int floor;
         public bool Extended;
         public Transform[] ExtendedPositions;
