@@ -5,33 +5,10 @@ using UnityEngine.UI;
 using Xunit;
 
 // Jobs 24-27: the yacht's rooms, built as their scenes hold them and played through taps and drops.
-public class YachtItemsTest : GameTest
+public class YachtItemsTest : YachtTest
 {
-    // Opens a room: Controls first, the main camera with CameraMoving, input, then the room's things.
-    static void Room(string name, Action things)
-    {
-        UnityHost.BuildList = new[] { "main" }.Concat(Enum.GetNames(typeof(YachtSceneNames))).ToArray();
-        UnityHost.Open(name, () =>
-        {
-            Make<Controls>("Controls");
-            GameObject cam = Make("Main Camera", null, typeof(Camera), typeof(CameraMoving));
-            cam.tag = "MainCamera";
-            Transform spot = Make("ItemPosition", cam.transform).transform;
-            spot.localPosition = new Vector3(0, 0, 2);
-            cam.GetComponent<CameraMoving>().ItemPosition = spot;
-            Make<FingerGestures>("FingerGestures");
-            things();
-        });
-        UnityHost.Step();
-    }
-
     // A thing at (x, y, 5) before the camera, with a box collider.
-    static GameObject Thing(string name, float x, float y, params Type[] components)
-    {
-        GameObject go = Make(name, null, components.Prepend(typeof(BoxCollider)).ToArray());
-        go.transform.position = new Vector3(x, y, 5);
-        return go;
-    }
+    static GameObject Thing(string name, float x, float y, params Type[] components) => Box(name, x, y, 5, components);
 
     static AnimationClip Clip => new AnimationClip { length = 0.5f };
 
@@ -49,13 +26,6 @@ public class YachtItemsTest : GameTest
         t.MyName = item;
         t.gameObject.SetActive(active);
         return t;
-    }
-
-    static AudioSource Sound(_SoundNames n)
-    {
-        GameObject go = Make("Sound" + n, null, typeof(AudioSource), typeof(SoundEventHandler));
-        go.GetComponent<SoundEventHandler>().SoundName = n;
-        return go.GetComponent<AudioSource>();
     }
 
     // The inventory icon "Drag and Drop Root/Item_<item>", below the room's things.
@@ -106,7 +76,7 @@ public class YachtItemsTest : GameTest
             door = Item<OpenItemRotate>("Door", 0, 2); door.YRotate = true; door.rotationAngle = 90;
             locked = Sound(_SoundNames.DoorLocked); open = Sound(_SoundNames.DoorOpen);
         };
-        Room("Hall", build);
+        Room(YachtSceneNames.Hall, build);
         Tap(drawer.gameObject);
         Assert.True(drawer.ON);
         Assert.Equal(1, PlayerPrefs.GetInt("DrawerYachtHall"));
@@ -126,7 +96,7 @@ public class YachtItemsTest : GameTest
         Assert.Equal(90, door.transform.localEulerAngles.y, 1);
 
         UnityHost.Restart();
-        Room("Hall", build);
+        Room(YachtSceneNames.Hall, build);
         Assert.True(drawer.ON && shelf.ON && door.ON && !safe.ON);
         Assert.Equal(2.5f, shelf.transform.localPosition.x, 3);
         Assert.Equal(90, door.transform.localEulerAngles.y, 1);
@@ -140,7 +110,7 @@ public class YachtItemsTest : GameTest
         LightOnOffPanelControll panel = null; FlipPictureDependLight picture = null;
         GameObject steam = null, gasCheck = null, gasOff = null;
         PlayerPrefs.SetInt("DoorToBathSuiteRoomYachtSuiteLOCK", 1);
-        Room("Suite", () =>
+        Room(YachtSceneNames.Suite, () =>
         {
             light = Item<OpenItemRotateWithEvent>("Light_Switch", -3, 0);
             curtain = Item<OpenItemWithEvent>("CurtainsSecondObj", -1.5f, 0);
@@ -180,7 +150,7 @@ public class YachtItemsTest : GameTest
     public void Job25_TapTakesAnItemDropOnALockedThingUnlocksIt()
     {
         TakeItem key = null, coin = null; CheckMenuPrefs icon = null; OpenItem box = null; AudioSource take = null, unlock = null;
-        Room("Hall", () =>
+        Room(YachtSceneNames.Hall, () =>
         {
             key = Take("Key", _ItemNames.Yaht_keyTo3Hall, 0);
             icon = Icon(_ItemNames.Yaht_keyTo3Hall, -3);
@@ -212,7 +182,7 @@ public class YachtItemsTest : GameTest
     public void Job26_CodeLockOpensForItsCodeAndSoundsLockedWhenClosed()
     {
         CodingItem safe = null; RequesterCode panel = null;
-        Room("Suite", () =>
+        Room(YachtSceneNames.Suite, () =>
         {
             safe = Thing("Safe", 0, 0, typeof(Animation), typeof(CodingItem)).GetComponent<CodingItem>();
             safe.MyCode = "070847";
@@ -245,7 +215,7 @@ public class YachtItemsTest : GameTest
     public void Job27_ExitDoorUnlockedByAnEventOpensSavesAndLoadsTheNextRoom()
     {
         ExitDoor door = null; OpenItemMoveWithEvent drawer = null; AudioSource locked = null, unlock = null;
-        Room("Hall", () =>
+        Room(YachtSceneNames.Hall, () =>
         {
             door = Door("DoorToCorridor", 0, YachtSceneNames.Corridor, typeof(ExitDoorRotation), typeof(ExitDoorEventUnlocker));
             door.NextSceneCameraPosition = 3;
@@ -286,7 +256,7 @@ public class YachtItemsTest : GameTest
             message = StatusSlider();
         };
         PlayerPrefs.SetInt("Yaht_divingMaskUsed", 0); PlayerPrefs.SetInt("Yaht_flippersUsed", 0);
-        Room("Pool", build);
+        Room(YachtSceneNames.Pool, build);
         Assert.False(message.gameObject.activeInHierarchy);
         Drop(mask, door);
         Assert.True(door.CurrentMultipyItemsCount == 1 && !door.UNLOCKED && message.text == "More gear needed");
@@ -297,7 +267,7 @@ public class YachtItemsTest : GameTest
 
         UnityHost.Restart();
         StaticData.ResetItems();
-        Room("Pool", build);
+        Room(YachtSceneNames.Pool, build);
         Assert.Equal(1, door.CurrentMultipyItemsCount);
         Drop(mask, door);
         Assert.Equal(1, door.CurrentMultipyItemsCount);
@@ -323,7 +293,7 @@ public class YachtItemsTest : GameTest
             message = StatusSlider();
         };
         PlayerPrefs.SetInt("Yaht_divingMaskUsed", 0); PlayerPrefs.SetInt("Yaht_flippersUsed", 0);
-        Room("Pool", build);
+        Room(YachtSceneNames.Pool, build);
         Drop(maskIcon, mask);
         UnityHost.Run(0.1f);
         Assert.True(mask.ON && !door.UNLOCKED && !message.gameObject.activeInHierarchy);
@@ -332,7 +302,7 @@ public class YachtItemsTest : GameTest
         Assert.True(door.UNLOCKED && message.gameObject.activeInHierarchy && message.text == "Ready to dive");
 
         UnityHost.Restart();
-        Room("Pool", build);
+        Room(YachtSceneNames.Pool, build);
         Assert.True(door.UNLOCKED && mask.ON && fins.ON && !message.gameObject.activeInHierarchy);
         Assert.Empty(UnityHost.Errors);
     }
@@ -342,7 +312,7 @@ public class YachtItemsTest : GameTest
     {
         OpenItem cabinet = null, tvStand = null, valve = null; FlipItem picture = null;
         GameObject tv = null; ExitDoor door = null;
-        Room("Pool", () =>
+        Room(YachtSceneNames.Pool, () =>
         {
             cabinet = Item<OpenItem>("Cabinet", -3, 0); tvStand = Item<OpenItem>("TVStand", 0, 0); valve = Item<OpenItem>("Valve", 3, 0);
             picture = Thing("Picture", -3, 2, typeof(Animation), typeof(FlipItem)).GetComponent<FlipItem>();
@@ -377,7 +347,7 @@ public class YachtItemsTest : GameTest
         PlayerPrefs.SetInt("Yaht_knifeUsed", 0);
         TakeItem knife = null, hook = null, coin = null; OpenItem box = null, chest = null;
         CodingItem safe = null; ExitDoor door = null; CheckMenuPrefs knifeIcon = null, hammerIcon = null;
-        Room("Hall", () =>
+        Room(YachtSceneNames.Hall, () =>
         {
             knife = Take("Knife", _ItemNames.Yaht_knife, 0);
             hook = Take("Hook", _ItemNames.Yaht_hook, 0, false); coin = Take("Coin", _ItemNames.Yaht_locket, 0, false);

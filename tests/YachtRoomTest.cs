@@ -6,40 +6,8 @@ using Xunit;
 
 // The yacht's wooden puzzle, jet ski, sounds, hint steps, map, camera spots and test menus (jobs 28-34),
 // in rooms built as their scenes hold them.
-public class YachtRoomTest : GameTest
+public class YachtRoomTest : YachtTest
 {
-    static readonly string[] Rooms = new[] { "main" }.Concat(Enum.GetNames(typeof(YachtSceneNames))).ToArray();
-
-    // A room: Controls, input, the main camera (at the origin, looking along z) with CameraMoving, then
-    // what the test builds. Its first frame runs.
-    static Transform Room(YachtSceneNames room, Action build)
-    {
-        UnityHost.BuildList = Rooms;
-        UnityHost.Open(room.ToString(), () =>
-        {
-            Make<Controls>("Controls");
-            Make<FingerGestures>("FingerGestures");
-            Make("Main Camera", null, typeof(Camera), typeof(CameraMoving)).tag = "MainCamera";
-            build();
-        });
-        UnityHost.Step();
-        return Camera.main.transform;
-    }
-
-    static GameObject Box(string name, float x, float y, float z, params Type[] components)
-    {
-        GameObject go = Make(name, null, components.Append(typeof(BoxCollider)).ToArray());
-        go.transform.position = new Vector3(x, y, z);
-        return go;
-    }
-
-    static AudioSource Source(_SoundNames sound)
-    {
-        GameObject go = Make(sound + "Sound", null, typeof(AudioSource), typeof(SoundEventHandler));
-        go.GetComponent<SoundEventHandler>().SoundName = sound;
-        return go.GetComponent<AudioSource>();
-    }
-
     static T Opener<T>(string name, float x, float y) where T : OpenItem
     {
         T item = Box(name, x, y, 10, typeof(Animation), typeof(T)).GetComponent<T>();
@@ -115,7 +83,7 @@ public class YachtRoomTest : GameTest
 
     Transform JetSkiRoom() => Room(YachtSceneNames.SeaFloor, () =>
     {
-        engine = Source(_SoundNames.DoorOpen);
+        engine = Sound(_SoundNames.DoorOpen);
         jet = Opener<JetSki>("JetSki", 1, 0);
         jet.OpenAnimation.length = 10;
         jet.myOpenSound = _SoundNames.DoorOpen;
@@ -169,9 +137,9 @@ public class YachtRoomTest : GameTest
         Button testSound = null;
         Room(YachtSceneNames.Hall, () =>
         {
-            take = Source(_SoundNames.TakeItem);
-            open = Source(_SoundNames.DoorOpen);
-            locked = Source(_SoundNames.DoorLocked);
+            take = Sound(_SoundNames.TakeItem);
+            open = Sound(_SoundNames.DoorOpen);
+            locked = Sound(_SoundNames.DoorLocked);
             eventer = Make<SoundEventer>("Eventer");
             eventer.MySoundName = _SoundNames.DoorOpen;
             GameObject b = Make("TestSound", null, typeof(Button), typeof(TestSound));
