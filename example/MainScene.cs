@@ -182,8 +182,7 @@ public static class MainScene
         info.requesterGO = Dialog("RequesterInfoOK", info.transform, out info.headerText, out info.infoText);
         info.blackBG = Off(Go("BlackBG", info.transform, typeof(UISprite)));
 
-        // RequesterInfo_OK and RequesterTimer, copies of RequesterInfoOK, look up "RequesterInfoOK/Sprite-BG":
-        // their dialogs keep that name.
+        // RequesterInfo_OK, a copy of RequesterInfoOK, looks up "RequesterInfoOK/Sprite-BG": its dialog keeps that name.
         RequesterInfo_OK info2 = Panel<RequesterInfo_OK>("Panel-RequesterInfo_OK", r);
         info2.requesterGO = Dialog("RequesterInfoOK", info2.transform, out info2.headerText, out info2.infoText);
         info2.InfoPart = info2.infoText.gameObject;
@@ -191,7 +190,7 @@ public static class MainScene
         info2.blackBG = Off(Go("BlackBG", info2.transform, typeof(UISprite)));
 
         RequesterTimer timer = Panel<RequesterTimer>("Panel-RequesterTimer", r);
-        timer.requesterGO = Dialog("RequesterInfoOK", timer.transform, out timer.headerText, out timer.infoText);
+        timer.requesterGO = Dialog("RequesterTimer", timer.transform, out timer.headerText, out timer.infoText);
         timer.timeLabel = Label("Label-Time", timer.requesterGO.transform, "00:00");
         timer.blackBG = Off(Go("BlackBG", timer.transform, typeof(UISprite)));
 

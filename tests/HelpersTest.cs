@@ -11,6 +11,7 @@ public class HelpersTest : GameTest
     [Fact]
     public void StartSceneMakesOneUIRootKeepsItsObjectsAndOpensPanels()
     {
+        Screen.SetResolution(1920, 1080, true); // 16:9, no close button moved for a 4:3 screen
         NewsTest.Boot(null, () =>
         {
             Assert.Equal(0f, GameObject.Find("Panel-loading").transform.localPosition.y);
@@ -19,6 +20,7 @@ public class HelpersTest : GameTest
         GameObject root = GameObject.Find("UIRoot"), functions = GameObject.Find("GameFunctions");
         Assert.Equal(-5000f, GameObject.Find("Panel-loading").transform.localPosition.y);
         Assert.Equal(-5000f, GameObject.Find("Panel-Hints").transform.localPosition.y);
+        Assert.Equal(0f, GameObject.Find("Panel-Purchase/Button-Close").transform.localPosition.x);
 
         GameObject.Find("Hints").SendMessage("prisonIntro");
         GameObject.Find("Panel-PrisonIntro").SendMessage("exitPrisonIntro");

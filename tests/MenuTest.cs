@@ -58,6 +58,8 @@ public class MenuTest : GameTest
         Assert.Equal("1xxxxxxxxxxx", Grid(12));
         Tap("Level1");
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        UnityHost.Step();
+        Assert.Equal(0f, GameObject.Find("Panel-Hints").transform.localPosition.y); // the hint helper shows in the level
 
         MainScene.Open();
         UnityHost.Run(1f);
@@ -90,12 +92,23 @@ public class MenuTest : GameTest
         Assert.True(Shown("MenuGUI/Menu-Stage") && !Shown("MenuGUI/Menu-Main"));
         menus.SendMessage("showInGameMenu");
         Assert.Equal(new[] { "showMenu -1" }, menus.inGameMenu.GetComponent<Calls>().got);
-        menus.SendMessage("clicked");
+        menus.clicked(0);
         Assert.True(!Shown("MenuGUI/Menu-InGame") && menus.activeMenu == "None");
+        menus.hintRequester.AddComponent<Calls>();
+        menus.SendMessage("showHintRequester"); // the menus are hidden: it shows its requester again
+        UnityHost.Run(0.6f);
+        Assert.Equal(new[] { "showMenu -1" }, menus.hintRequester.GetComponent<Calls>().got);
         menus.SendMessage("showMainMenu");
-        menus.SendMessage("clicked");
+        menus.clicked(0);
         UnityHost.Step();
         Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
+
+        Start();
+        menus = GameObject.Find("MenuGUI").GetComponent<MenuGUIController>();
+        menus.SendMessage("stageMansion");
+        menus.clicked(2); // the third button
+        UnityHost.Step();
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
         Assert.Empty(UnityHost.Errors);
     }
 
@@ -197,12 +210,12 @@ public class MenuTest : GameTest
         Start();
         Open("Panel-RequesterTimer", "Header", "Hurry", "Time", 75);
         UnityHost.Run(0.5f);
-        Assert.Equal(("Hurry", "01:14"), (Text("RequesterInfoOK/Label-Header"), Text("RequesterInfoOK/Label-Time")));
+        Assert.Equal(("Hurry", "01:14"), (Text("RequesterTimer/Label-Header"), Text("RequesterTimer/Label-Time")));
         UnityHost.Run(74.4f);
         Assert.Empty(back.got);
         UnityHost.Run(0.6f);
         Assert.Equal(new[] { "True" }, back.got);
-        Assert.False(Shown("Panel-RequesterTimer/RequesterInfoOK"));
+        Assert.False(Shown("Panel-RequesterTimer/RequesterTimer"));
         Assert.Empty(UnityHost.Errors);
     }
 
@@ -212,10 +225,10 @@ public class MenuTest : GameTest
         Start();
         Open("Panel-RequesterTimer", "Time", 9.5f);
         UnityHost.Step();
-        Assert.Equal("00:09", Text("RequesterInfoOK/Label-Time"));
+        Assert.Equal("00:09", Text("RequesterTimer/Label-Time"));
         Open("Panel-RequesterTimer", "Time", 605);
         UnityHost.Step();
-        Assert.Equal("10:04", Text("RequesterInfoOK/Label-Time"));
+        Assert.Equal("10:04", Text("RequesterTimer/Label-Time"));
     }
 
     [Fact]

@@ -44,6 +44,7 @@ public class Social : MonoBehaviour
 			newTexture.SetPixels(0, 0, sharePic.width, sharePic.height, sharePic.GetPixels());
 			newTexture.Apply();
 			byte[] bytes = newTexture.EncodeToPNG();
+			Destroy(newTexture);
 			string destination = Application.persistentDataPath + "/SharePicture.png";
 			File.WriteAllBytes(destination, bytes);
 			yield return new WaitForSeconds(0.5f);

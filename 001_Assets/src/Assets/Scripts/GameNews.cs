@@ -367,6 +367,7 @@ public class GameNews : MonoBehaviour
 			} // ends: foreach (JsonObject promo in promos)
             loadContentStatus = "ready";
 		} // ends: error
+		www.Dispose();
 	}
 
     public IEnumerator getTexture ()
@@ -409,7 +410,7 @@ public class GameNews : MonoBehaviour
 					yield return new WaitForSeconds(0.2f);
 				}
 				
-				if (!(string.IsNullOrEmpty(www.error)))
+				if (!(string.IsNullOrEmpty(www.error)) || !www.isDone)
 				{
                     Debug.Log("GameNews Texture www error: " + www.error);
 					loadContentStatus = "failed";
@@ -428,6 +429,7 @@ public class GameNews : MonoBehaviour
 					PlayerPrefs.SetInt ("gamenewstexsize", wbytes.Length);
 					PlayerPrefs.Save ();
 				}
+				www.Dispose();
 			}
             else loadContentStatus = "failed";
 		}

@@ -125,9 +125,12 @@ public class Hints : MonoBehaviour
         GameObject panelHints = GameObject.Find("Panel-Hints");
         if (show)
         {
-            yield return !Application.isLoadingLevel;
+            while (Application.isLoadingLevel)
+            {
+                yield return null;
+            }
             Vector3 localPosition = panelHints.transform.localPosition;
-            localPosition.y = -5000;
+            localPosition.y = 0;
             panelHints.transform.localPosition = localPosition;
         }
         else

@@ -120,6 +120,7 @@ public class MenuGUIController : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         this.activeMenu = "HintRequester";
+        this.hintRequester.SetActive(true);
         this.hintRequester.SendMessage("showMenu", -1);
     }
 
@@ -127,6 +128,7 @@ public class MenuGUIController : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         this.activeMenu = "HintPurchase";
+        this.IAPMenu.SetActive(true);
         this.IAPMenu.SendMessage("showMenu", -1);
     }
 
@@ -135,10 +137,8 @@ public class MenuGUIController : MonoBehaviour
         this.activeMenu = "Congrat";
     }
 
-    public virtual void clicked()
+    public virtual void clicked(int num)
     {
-        int num;
-        num = default(int);
         if (this.activeMenu == "Main")
         {
             if (0 == num)

@@ -56,7 +56,7 @@ public class RequesterTimer : MonoBehaviour
             blackBG.SetActive(false);
         }
 
-        GameObject sdkObj = GameObject.Find("RequesterInfoOK/Sprite-BG");
+        GameObject sdkObj = GameObject.Find("RequesterTimer/Sprite-BG");
 
         if (@params["Width"] != null && sdkObj != null)
         {

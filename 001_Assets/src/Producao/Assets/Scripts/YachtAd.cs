@@ -49,7 +49,7 @@ public class YachtAd : MonoBehaviour
 		fingerGestures = GameObject.Find("FingerGestures");
 		
 		//iPhone
-		if(Screen.width / Screen.height < 1.4f)
+		if((float)Screen.width / Screen.height < 1.4f)
 		{
 			//Adjust close button
 			int x = 390;

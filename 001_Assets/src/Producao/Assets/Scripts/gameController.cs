@@ -14,7 +14,7 @@ public class gameController : MonoBehaviour
 			newGO.name = "UIRoot";
 			
 			//iPhone
-			if(Screen.width / Screen.height < 1.4f)
+			if((float)Screen.width / Screen.height < 1.4f)
 			{
 				//Adjust close button
 				newGO = GameObject.Find("Panel-Purchase/Button-Close");
