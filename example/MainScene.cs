@@ -103,7 +103,7 @@ public static class MainScene
         menu.NewCornerPrison = Off(At(Go("NewCorner", theme), 400f, 100f, 9f));
         Button("Back", theme, -400f, -320f, "MainButton", 200f, 80f);
         menu.LevelSelectFon = At(Go("FonLevelSelect", m, typeof(MeshRenderer)), 0f, 0f, 20f);
-        Button("Back", menu.LevelSelectFon.transform, -400f, -320f, "MainButton", 200f, 80f);
+        At(Button("Back", menu.LevelSelectFon.transform, 0f, 0f, "MainButton", 200f, 80f), -400f, -320f, -10f); // on the GUI plane
         menu.Loadingplane = Off(At(Go("LoadingPlane", m, typeof(MeshRenderer)), 0f, 0f, 5f)).transform;
         menu.ActiveButton = Go("ActiveButton", m, typeof(MeshRenderer)).transform;
         menu.ActiveMenuButton = Go("ActiveMenuButton", m, typeof(MeshRenderer)).transform;
