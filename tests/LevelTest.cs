@@ -44,6 +44,7 @@ public class LevelTest : GameTest
         ui.localScale = Vector3.one * 0.15035f; // 200 tan 30° / 768
         Make<FingerGestures>("_FingerGestureObj").guiOnUILayer = true;
         Make("GameFunctions", null, typeof(GameFunctions), typeof(CBridge));
+        Make<GleyAdsController>("GleyAdsController");
         var panel = Make<RequesterCode>("Panel-RequesterCode");
         panel.requesterGO = Off("Requester", panel.transform);
         panel.codeText = Make<UILabel>("Label-Code", panel.transform);
@@ -151,7 +152,27 @@ public class LevelTest : GameTest
         Assert.Contains("LevelComplete_1", Analytics.RecordedEvents);
         UnityHost.Run(4.1f);
         Assert.Equal("Level_04", SceneManager.GetActiveScene().name);
+        Assert.Single(UnityHost.Log, l => l.EndsWith("showInterstitial"));
         Assert.Empty(UnityHost.Errors);
+    }
+
+    [Fact]
+    public void AGadgetWaitsForTheEventBeforeItToPlayOthersDoNot()
+    {
+        Level("Level_01", "Key", "Box", "Coin");
+        object key = gadgets.GetValue(0);
+        Set(key, "HasAnimation", true);
+        Set(key, "GadgetAnimation", Make<Animation>("KeyDoor"));
+        Get<Animation>(key, "GadgetAnimation").clip = new AnimationClip { length = 10 };
+        P(2, "Gadget").position = new Vector3(5, 1, 18); // the coin lies in sight from the start
+        Zoom(0); Take(0); Use(0);
+        Zoom(1);
+        Tap(P(1, "Gadget").gameObject); // the key's door still opening
+        Assert.False(M.Showing);
+        Tap(F("BackButton")); UnityHost.Run(1.5f);
+        Zoom(2);
+        Tap(P(2, "Gadget").gameObject);
+        Assert.True(M.Showing);
     }
 
     [Fact]

@@ -194,6 +194,7 @@ public class PrisonTest : GameTest
         }
         Assert.Equal((1, 1, 1), (PlayerPrefs.GetInt("FirstTaken"), PlayerPrefs.GetInt("CodeBarsOk"), G.CodeDoorAudio.timesPlayed));
         Tap(G.Switches[43].Switch.gameObject);
+        Tap(G.Switches[43].Switch.gameObject); // still turning: no effect
         string saved = PlayerPrefs.GetString("Switches"), state = Snap();
         Assert.Equal("000001" + new string('0', 37) + "1", saved);
 

@@ -73,6 +73,8 @@ public class YachtItemsTest : YachtTest
             safe.gameObject.AddComponent<ShelfLockedDoor>();
             safe.lockedSound = _SoundNames.DoorLocked; safe.myOpenSound = _SoundNames.DoorOpen;
             shelf = Item<OpenItemMove>("Shelf", 2, 0); shelf.XMove = true;
+            Transform wall = Make("Wall").transform; wall.rotation = Quaternion.Euler(0, 90, 0);
+            shelf.transform.SetParent(wall); // a shelf in a turned cupboard slides along its own x
             door = Item<OpenItemRotate>("Door", 0, 2); door.YRotate = true; door.rotationAngle = 90;
             locked = Sound(_SoundNames.DoorLocked); open = Sound(_SoundNames.DoorOpen);
         };
@@ -92,13 +94,13 @@ public class YachtItemsTest : YachtTest
         Assert.Equal(1, locked.timesPlayed);
         Assert.False(StaticData.CheckItemInUse(_ItemNames.Yaht_tanningOil) || PlayerPrefs.HasKey("Yaht_tanningOilUsed"));
         UnityHost.Run(2);
-        Assert.Equal(2.5f, shelf.transform.localPosition.x, 3);
+        Assert.Equal(2.5f, shelf.transform.position.x, 3);
         Assert.Equal(90, door.transform.localEulerAngles.y, 1);
 
         UnityHost.Restart();
         Room(YachtSceneNames.Hall, build);
         Assert.True(drawer.ON && shelf.ON && door.ON && !safe.ON);
-        Assert.Equal(2.5f, shelf.transform.localPosition.x, 3);
+        Assert.Equal(2.5f, shelf.transform.position.x, 3);
         Assert.Equal(90, door.transform.localEulerAngles.y, 1);
         Assert.Empty(UnityHost.Errors);
     }
@@ -326,6 +328,8 @@ public class YachtItemsTest : YachtTest
         Assert.False(picture.ON);
         Assert.True(tv.GetComponent<Collider>().enabled && tv.GetComponent<TVYangerItem>().OnScreen.activeSelf);
         UnityHost.Run(0.6f);
+        Tap(tvStand.gameObject);
+        Assert.False(tv.GetComponent<Collider>().enabled || tv.GetComponent<TVYangerItem>().OnScreen.activeSelf);
         Tap(cabinet.gameObject);
         Tap(picture.gameObject);
         Assert.True(picture.ON);

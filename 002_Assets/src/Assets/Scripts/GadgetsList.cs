@@ -301,12 +301,12 @@ public class GadgetsList : MonoBehaviour {
 			Vector3 V = Gadget[ID+1].Gadget.position;
 			V.y -= 100;
 			Gadget[ID+1].Gadget.position = V;
+		}
 			
 			if(Gadget[ID].HasSound)
 			{
 				Gadget[ID].GadgetSound.Play();
 			}
-		}
 	}
 	
 	
@@ -561,7 +561,7 @@ public class GadgetsList : MonoBehaviour {
 				PlayerPrefs.DeleteKey("FirsPL");
 				Invoke("ShowTitaniumMenu",3);
 			}
-			else if(i!=13)
+			else if(i==20)
 			{
 				Invoke("Loading",3.2f);
 				Invoke("NewLevel",4);

@@ -262,6 +262,7 @@ using UnityEngine.SceneManagement;
 					else if(GadgetList.ContainsKey(gesture.Selection.name))
 					{
 						Gadget_Number = GadgetList[gesture.Selection.name];
+                        AnimPlaying = false;
                         if (Gadget_Number > 0)
                         {
                             if(GList.Gadget[Gadget_Number - 1].HasAnimation)

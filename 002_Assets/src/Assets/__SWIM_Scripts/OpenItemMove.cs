@@ -63,7 +63,7 @@ public class OpenItemMove : OpenItem
 			posi = new Vector3(0, 0, moveDelta);
 		}
 
-		posi = _transform.TransformDirection (posi);
+		posi = _transform.localRotation * posi;
 		OpenPosition += posi;
 	}
 

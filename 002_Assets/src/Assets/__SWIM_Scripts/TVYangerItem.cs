@@ -27,7 +27,7 @@ public class TVYangerItem : MonoBehaviour
 
     public void OlderItemOnOff(bool b)
     {
-        GetComponent<BoxCollider>().enabled = true;
-        OnScreen.SetActive(true);
+        GetComponent<BoxCollider>().enabled = b;
+        OnScreen.SetActive(b);
     }
 }

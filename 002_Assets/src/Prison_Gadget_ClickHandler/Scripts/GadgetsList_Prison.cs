@@ -382,11 +382,11 @@ public GameObject	CongratulationScreen;
 		if(!Menu.GUIPressed )
 		if(Switches[ID].SwitchOnOF)
 		{	
-			SetSwitchPrefs(ID,false);
 				Animation	A=Switches[ID].Switch.GetComponent<Animation>();		
 				A.AddClip (Switches[ID].SwitchOffAnim,"close");
 			if(!A.isPlaying)
 			{
+				SetSwitchPrefs(ID,false);
 
 				if(Switches[ID].HasEvent == true)
 				{				
@@ -402,11 +402,11 @@ public GameObject	CongratulationScreen;
 		}
 		else
 		{
-			SetSwitchPrefs(ID,true);
 			Animation	A=Switches[ID].Switch.GetComponent<Animation>();		
 			A.AddClip (Switches[ID].SwitchOnAnim,"open");
 			if(!A.isPlaying)
 			{		
+				SetSwitchPrefs(ID,true);
 				if(Switches[ID].HasEvent == true)
 				{				
 					SwitchEventPos();
@@ -616,7 +616,7 @@ public GameObject	CongratulationScreen;
 		if(LevelEnding)
 		{			
 			MCamera.rotation=Quaternion.Lerp(MCamera.rotation,EndCameraRotation,Time.deltaTime*3);	
-			if(Vector3.Angle(MCamera.rotation.eulerAngles,EndCameraRotation.eulerAngles)<1)
+			if(Quaternion.Angle(MCamera.rotation,EndCameraRotation)<1)
 			{
 
 				LevelEnding=false;						

@@ -50,7 +50,10 @@ public class TakeItem : MonoBehaviour {
         NewScale.y = MyScale.y * ScalingNumber;
         NewScale.z = MyScale.z * ScalingNumber;
 
-        MyTakeSound = _SoundNames.TakeItem;
+        if(MyTakeSound == _SoundNames.none)
+        {
+            MyTakeSound = _SoundNames.TakeItem;
+        }
     }
 
 

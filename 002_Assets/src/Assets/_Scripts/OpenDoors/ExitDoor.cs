@@ -311,7 +311,7 @@ public class ExitDoor : MonoBehaviour
             print("null");
         }
 
-        if(MyUnlockSound != _SoundNames.blanck)
+        if(MyOpenSound != _SoundNames.blanck)
         Invoke("InvokeOpenSound", OpenSoundDelay);
 
         if (MyAnim != null)
@@ -384,7 +384,7 @@ public class ExitDoor : MonoBehaviour
 
             if (Vector3.Distance(_mainCamera.position, CameraEndPosition.position) < .3f)
             {
-                if (Vector3.Angle(_mainCamera.rotation.eulerAngles, CameraEndPosition.rotation.eulerAngles) < 4)
+                if (Quaternion.Angle(_mainCamera.rotation, CameraEndPosition.rotation) < 4)
                 {
                     MovingCamera = false;
                 }
