@@ -44,9 +44,9 @@ public static class MainScene
     }
 
     // A 3D menu button in GUI units (the GUI plane is at z = 10), with a box to tap.
-    static GameObject Button(string name, Transform parent, float x, float y, string tag = "MainButton", float w = 300f, float h = 100f)
+    static GameObject Button(string name, Transform parent, float x, float y, string tag = "MainButton", float w = 300f, float h = 100f, float z = 10f)
     {
-        GameObject b = At(Go(name, parent, typeof(BoxCollider), typeof(MeshRenderer)), x, y, 10f);
+        GameObject b = At(Go(name, parent, typeof(BoxCollider), typeof(MeshRenderer)), x, y, z);
         b.tag = tag;
         b.GetComponent<BoxCollider>().size = new Vector3(w, h, 1f);
         return b;
@@ -103,7 +103,7 @@ public static class MainScene
         menu.NewCornerPrison = Off(At(Go("NewCorner", theme), 400f, 100f, 9f));
         Button("Back", theme, -400f, -320f, "MainButton", 200f, 80f);
         menu.LevelSelectFon = At(Go("FonLevelSelect", m, typeof(MeshRenderer)), 0f, 0f, 20f);
-        At(Button("Back", menu.LevelSelectFon.transform, 0f, 0f, "MainButton", 200f, 80f), -400f, -320f, -10f); // on the GUI plane
+        Button("Back", menu.LevelSelectFon.transform, -400f, -320f, "MainButton", 200f, 80f, -10f); // on the GUI plane
         menu.Loadingplane = Off(At(Go("LoadingPlane", m, typeof(MeshRenderer)), 0f, 0f, 5f)).transform;
         menu.ActiveButton = Go("ActiveButton", m, typeof(MeshRenderer)).transform;
         menu.ActiveMenuButton = Go("ActiveMenuButton", m, typeof(MeshRenderer)).transform;
