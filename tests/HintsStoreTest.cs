@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Jobs 13-15: hints, the store and the yacht offer, from the start scene "main" (Hints, Purchaser and
+// Hints, the store and the yacht offer, from the start scene "main" (Hints, Purchaser and
 // StoreKit on the one object "Hints") and, for the hints, a level that holds its GUI and input object.
 public class HintsStoreTest : GameTest
 {

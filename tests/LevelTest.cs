@@ -5,7 +5,7 @@ using UnityEngine.Analytics;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 21-22: a classic level (Pleyer_Menu, GadgetsList, Camera_Move) and the tutorial (PMenuTutorial,
+// A classic level (Pleyer_Menu, GadgetsList, Camera_Move) and the tutorial (PMenuTutorial,
 // GadgetsListTutorial, Camera_MoveTutorial), played with taps and drags on a scene built as below.
 public class LevelTest : GameTest
 {

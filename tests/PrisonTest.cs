@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 23, the prison. The scene "Prison" as the scripts look it up: 17 gadget stations (a "Scale" plane to
+// The prison. The scene "Prison" as the scripts look it up: 17 gadget stations (a "Scale" plane to
 // zoom to, the gadget, its event and what the event leaves behind), 44 switches, 5 code bars, 23 arrows and
 // positions, the GUI (a child of the main camera, behind the room: in Unity its own camera draws it on top),
 // and the main menu's objects the prison talks to.

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 24-27: the yacht's rooms, built as their scenes hold them and played through taps and drops.
+// The yacht's rooms, built as their scenes hold them and played through taps and drops.
 public class YachtItemsTest : YachtTest
 {
     // A thing at (x, y, 5) before the camera, with a box collider.
@@ -61,7 +61,7 @@ public class YachtItemsTest : YachtTest
     }
 
     [Fact]
-    public void Job24_TapOpensAndClosesLockedOnesSoundLockedStatesComeBack()
+    public void TapOpensAndClosesLockedOnesSoundLockedStatesComeBack()
     {
         OpenItem drawer = null, safe = null; OpenItemMove shelf = null; OpenItemRotate door = null; AudioSource locked = null, open = null;
         Action build = () =>
@@ -106,7 +106,7 @@ public class YachtItemsTest : YachtTest
     }
 
     [Fact]
-    public void Job24_OpenEventsReachTheirListenersAfterEventDelay()
+    public void OpenEventsReachTheirListenersAfterEventDelay()
     {
         OpenItem light = null, curtain = null, window = null, box = null, gasSwitch = null;
         LightOnOffPanelControll panel = null; FlipPictureDependLight picture = null;
@@ -149,7 +149,7 @@ public class YachtItemsTest : YachtTest
     }
 
     [Fact]
-    public void Job25_TapTakesAnItemDropOnALockedThingUnlocksIt()
+    public void TapTakesAnItemDropOnALockedThingUnlocksIt()
     {
         TakeItem key = null, coin = null; CheckMenuPrefs icon = null; OpenItem box = null; AudioSource take = null, unlock = null;
         Room(YachtSceneNames.Hall, () =>
@@ -181,7 +181,7 @@ public class YachtItemsTest : YachtTest
     }
 
     [Fact]
-    public void Job26_CodeLockOpensForItsCodeAndSoundsLockedWhenClosed()
+    public void CodeLockOpensForItsCodeAndSoundsLockedWhenClosed()
     {
         CodingItem safe = null; RequesterCode panel = null;
         Room(YachtSceneNames.Suite, () =>
@@ -214,7 +214,7 @@ public class YachtItemsTest : YachtTest
     }
 
     [Fact]
-    public void Job27_ExitDoorUnlockedByAnEventOpensSavesAndLoadsTheNextRoom()
+    public void ExitDoorUnlockedByAnEventOpensSavesAndLoadsTheNextRoom()
     {
         ExitDoor door = null; OpenItemMoveWithEvent drawer = null; AudioSource locked = null, unlock = null;
         Room(YachtSceneNames.Hall, () =>

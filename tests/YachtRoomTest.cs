@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The yacht's wooden puzzle, jet ski, sounds, hint steps, map, camera spots and test menus (jobs 28-34),
+// The yacht's wooden puzzle, jet ski, sounds, hint steps, map, camera spots and test menus,
 // in rooms built as their scenes hold them.
 public class YachtRoomTest : YachtTest
 {
