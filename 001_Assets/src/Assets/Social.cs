@@ -18,17 +18,17 @@ public class Social : MonoBehaviour
 	public virtual void Start()
 	{
 		gameFunctions = GameObject.Find("GameFunctions");
-		string androidLink = "https://play.google.com/store/apps/details?id=" + ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).androidID;
-		string iosLink = "https://itunes.apple.com/app/id" + ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).iTunesID;
-		if (((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid != string.Empty)
+		string androidLink = "https://play.google.com/store/apps/details?id=" + gameFunctions.GetComponent<GameFunctions>().androidID;
+		string iosLink = "https://itunes.apple.com/app/id" + gameFunctions.GetComponent<GameFunctions>().iTunesID;
+		if (gameFunctions.GetComponent<GameFunctions>().bitlyAndroid != string.Empty)
 		{
-			androidLink = ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid;
+			androidLink = gameFunctions.GetComponent<GameFunctions>().bitlyAndroid;
 		}
-		if (((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS != string.Empty)
+		if (gameFunctions.GetComponent<GameFunctions>().bitlyIOS != string.Empty)
 		{
-			iosLink = ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS;
+			iosLink = gameFunctions.GetComponent<GameFunctions>().bitlyIOS;
 		}
-		socialMessage = "Check out this game: '" + ((GameFunctions)gameFunctions.GetComponent(typeof(GameFunctions))).gameName + "'\n\nAndroid: " + androidLink + "\niPhone/iPad: " + iosLink;
+		socialMessage = "Check out this game: '" + gameFunctions.GetComponent<GameFunctions>().gameName + "'\n\nAndroid: " + androidLink + "\niPhone/iPad: " + iosLink;
 	}
 
 	public virtual IEnumerator openNativeShare()
