@@ -5,7 +5,4 @@ using UnityEngine;
 [System.Serializable]
 public class RequesterLanguage : MonoBehaviour
 {
-	public RequesterLanguage()
-	{
-	}
 }

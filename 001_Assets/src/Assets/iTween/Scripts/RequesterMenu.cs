@@ -40,7 +40,7 @@ public class RequesterMenu : MonoBehaviour
 		string menuStr = (string)@params["Menu"];
 		
 		int i = 0;
-		string[] menuItems = menuStr.Split(","[0]);
+		string[] menuItems = menuStr.Split(',');
 
 		if(@params["CloseType"] != null) {
 			closeType = (string)@params["CloseType"];
@@ -64,13 +64,13 @@ public class RequesterMenu : MonoBehaviour
 		GameObject sdkObj = GameObject.Find("RequesterMenu/Sprite-BG");
 		
 		if(@params["Width"] != null && sdkObj != null) {
-			(sdkObj.GetComponent(typeof(UISprite)) as UISprite).width = (int)@params["Width"];
+			sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
 		}
 		
 		int sprH = 200 + (60 * (menuItems.Length - 2));
 		
 		if(sdkObj != null) {
-			(sdkObj.GetComponent(typeof(UISprite)) as UISprite).height = sprH;
+			sdkObj.GetComponent<UISprite>().height = sprH;
 		}
 		
 		gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);

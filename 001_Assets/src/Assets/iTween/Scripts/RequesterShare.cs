@@ -19,10 +19,6 @@ public class RequesterShare : MonoBehaviour
     public GameObject shareAndroid;
     public GameObject shareButtonRight;
 
-    public RequesterShare()
-    {
-    }
-
     public virtual void open(Hashtable @params)
     {
         if (@params["Header"] != null)
@@ -36,12 +32,12 @@ public class RequesterShare : MonoBehaviour
 
         if (@params["Width"] != null && sdkObj != null)
         {
-            (sdkObj.GetComponent(typeof(UISprite)) as UISprite).width = (int)@params["Width"];
+            sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
         }
 
         if (@params["Height"] != null && sdkObj != null)
         {
-            (sdkObj.GetComponent(typeof(UISprite)) as UISprite).height = (int)@params["Height"];
+            sdkObj.GetComponent<UISprite>().height = (int)@params["Height"];
         }
 
         bool hasNativeShare = true;

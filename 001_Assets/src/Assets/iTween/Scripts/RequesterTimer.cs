@@ -60,12 +60,12 @@ public class RequesterTimer : MonoBehaviour
 
         if (@params["Width"] != null && sdkObj != null)
         {
-            (sdkObj.GetComponent(typeof(UISprite)) as UISprite).width = (int)@params["Width"];
+            sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
         }
 
         if (@params["Height"] != null && sdkObj != null)
         {
-            (sdkObj.GetComponent(typeof(UISprite)) as UISprite).height = (int)@params["Height"];
+            sdkObj.GetComponent<UISprite>().height = (int)@params["Height"];
         }
 
         gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);

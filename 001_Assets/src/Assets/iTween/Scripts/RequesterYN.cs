@@ -36,11 +36,11 @@ public class RequesterYN : MonoBehaviour
 		GameObject sdkObj = GameObject.Find("RequesterYesNo/Sprite-BG");
 		
 		if(@params["Width"] != null && sdkObj != null) {
-			(sdkObj.GetComponent(typeof(UISprite)) as UISprite).width = (int)@params["Width"];
+			sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
 		}
 		
 		if(@params["Height"] != null && sdkObj != null) {
-			(sdkObj.GetComponent(typeof(UISprite)) as UISprite).height = (int)@params["Height"];
+			sdkObj.GetComponent<UISprite>().height = (int)@params["Height"];
 		}
 		
 		if(@params["BG"] != null) {
