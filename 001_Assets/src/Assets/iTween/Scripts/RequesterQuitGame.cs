@@ -37,8 +37,7 @@ public class RequesterQuitGame : MonoBehaviour
 	public virtual void Update ()
 	{
 		if(enableEscapeKeyChk && Input.GetKeyDown(KeyCode.Escape)) {
-			Hashtable p = new Hashtable();
-			open(p);
+			open(new Hashtable());
 		}
 	}
 	
@@ -87,7 +86,7 @@ public class RequesterQuitGame : MonoBehaviour
 	
 	public virtual void gameButtonPressed(string gameId) 
 	{
-		int i = UnityScript.Lang.UnityBuiltins.parseInt(gameId);
+		int i = int.Parse(gameId);
 		Application.OpenURL("market://details?id=" + GameBundleId[i]);
 	}
 		
