@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.Analytics;
 
 [Serializable]
 public class FlurryEvent : MonoBehaviour
@@ -23,6 +24,6 @@ public class FlurryEvent : MonoBehaviour
 	public virtual void  registerEvent (){
 		Debug.Log("Event: "+ eventName);
 		
-		UnityEngine.Analytics.Analytics.CustomEvent(eventName);
+		Analytics.CustomEvent(eventName);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.Analytics;
 
 [Serializable]
 public class GameFunctions : MonoBehaviour
@@ -57,11 +58,11 @@ public class GameFunctions : MonoBehaviour
 
 		prices = GameObject.Find("Panel-MainMenuYachtAds");
 		if(prices!=null){
-			UILabel testUILabel;
-			testUILabel = prices.GetComponent<YachtAd>().yachtPrice;
-			testUILabel.text = removeLineBreak(priceYacht);
-			testUILabel = prices.GetComponent<YachtAd>().promoPrice;
-			testUILabel.text = removeLineBreak(priceYachtPromo);
+			UILabel priceLabel;
+			priceLabel = prices.GetComponent<YachtAd>().yachtPrice;
+			priceLabel.text = removeLineBreak(priceYacht);
+			priceLabel = prices.GetComponent<YachtAd>().promoPrice;
+			priceLabel.text = removeLineBreak(priceYachtPromo);
 		}
 		return;
 	}
@@ -93,12 +94,12 @@ public class GameFunctions : MonoBehaviour
 	
 	public virtual int timeFromStartDate ( int year , int month , int day , int hour , int minutes  ){
 		var startDateTXT = new DateTime(year,month,day,hour,minutes,0,DateTimeKind.Local);
-		return UnityScript.Lang.UnityBuiltins.parseInt((System.DateTime.Now - startDateTXT).TotalSeconds);
+		return (int)(DateTime.Now - startDateTXT).TotalSeconds;
 	}
 	
 	public virtual int timeToExpiredDate ( int year , int month , int day , int hour , int minutes  ){
 		var expiresDateTXT = new DateTime(year,month,day,hour,minutes,0,DateTimeKind.Local);
-		return UnityScript.Lang.UnityBuiltins.parseInt((expiresDateTXT - System.DateTime.Now).TotalSeconds);
+		return (int)(expiresDateTXT - DateTime.Now).TotalSeconds;
 	}
 	
 	public virtual void  resetPlayerPrefs (){
@@ -177,10 +178,10 @@ public class GameFunctions : MonoBehaviour
 		if(lvl == 99)
 			eventName = "PrisonComplete";
 		
-		UnityEngine.Analytics.Analytics.CustomEvent(eventName);
+		Analytics.CustomEvent(eventName);
 	}
 	
 	public virtual void  registerFlurryNormal ( string eventName  ){
-		UnityEngine.Analytics.Analytics.CustomEvent(eventName);
+		Analytics.CustomEvent(eventName);
 	}
 }
