@@ -122,14 +122,14 @@ public class YachtAd : MonoBehaviour
 	public virtual void  closeBigAd (){
 		yachtBigAdNoClick.SetActive(false);
 
-		Vector3 tempPos;
+		Vector3 tempScale;
 		
-		tempPos = yachtBigAd.transform.localScale;
-		tempPos.x = 0.1f;
-		tempPos.y = 0.1f;
-		tempPos.z = 0.1f;
+		tempScale = yachtBigAd.transform.localScale;
+		tempScale.x = 0.1f;
+		tempScale.y = 0.1f;
+		tempScale.z = 0.1f;
 		
-		iTween.ScaleTo(yachtBigAd, iTween.Hash("scale", tempPos,"time", 0.3f, "islocal", true, "easetype", "easeInQuad","oncompletetarget",gameObject,"oncomplete","endCloseBigAd"));
+		iTween.ScaleTo(yachtBigAd, iTween.Hash("scale", tempScale,"time", 0.3f, "islocal", true, "easetype", "easeInQuad","oncompletetarget",gameObject,"oncomplete","endCloseBigAd"));
 	}
 
 	public void endCloseBigAd()
@@ -179,11 +179,10 @@ public class YachtAd : MonoBehaviour
 	public virtual void  showMMAd (){
 		lockMMClick = false;
 
-		int x = -220;
 		Vector3 tempPos;
 		
 		tempPos = yachtMMAd.transform.localPosition;
-		tempPos.y = x;
+		tempPos.y = -220;
 		yachtMMAd.transform.localPosition = tempPos;
 
 		yachtMMAd.SetActive(true);

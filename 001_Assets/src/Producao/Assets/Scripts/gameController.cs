@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 [Serializable]
 public class gameController : MonoBehaviour
@@ -10,7 +11,7 @@ public class gameController : MonoBehaviour
 		GameObject newGO = null;
 		if(GameObject.Find("UIRoot")==null)
 		{
-			newGO = (GameObject)(MonoBehaviour.Instantiate(prefab_UIRoot, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity));
+			newGO = (GameObject)Instantiate(prefab_UIRoot, Vector3.zero, Quaternion.identity);
 			newGO.name = "UIRoot";
 			
 			//iPhone
@@ -20,9 +21,8 @@ public class gameController : MonoBehaviour
 				newGO = GameObject.Find("Panel-Purchase/Button-Close");
 				if(newGO!=null)
 				{
-					int x = 390;
 					Vector3 tempPos = newGO.transform.localPosition;
-					tempPos.x = x;
+					tempPos.x = 390;
 					newGO.transform.localPosition = tempPos;
 				}
 			}
@@ -30,11 +30,8 @@ public class gameController : MonoBehaviour
 	}
 
 	public virtual void  Start (){
-		GameObject testGO = null;
-
-		int z = -5000;
 		Vector3 temp = GameObject.Find("Panel-loading").transform.localPosition;
-		temp.y = z;
+		temp.y = -5000;
 		GameObject.Find("Panel-loading").transform.localPosition = temp;
 
 		GameObject.Find("Panel-Social").SendMessage("showHideSocial",true);
@@ -46,6 +43,6 @@ public class gameController : MonoBehaviour
 	}
 
 	public virtual void  loadLevel (int lvl){
-		UnityEngine.SceneManagement.SceneManager.LoadScene (lvl);
+		SceneManager.LoadScene (lvl);
 	}
 }
