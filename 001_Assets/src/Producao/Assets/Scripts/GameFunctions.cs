@@ -94,12 +94,12 @@ public class GameFunctions : MonoBehaviour
 	
 	public virtual int timeFromStartDate ( int year , int month , int day , int hour , int minutes  ){
 		var startDateTXT = new DateTime(year,month,day,hour,minutes,0,DateTimeKind.Local);
-		return (int)(DateTime.Now - startDateTXT).TotalSeconds;
+		return UnityScript.Lang.UnityBuiltins.parseInt((System.DateTime.Now - startDateTXT).TotalSeconds);
 	}
 	
 	public virtual int timeToExpiredDate ( int year , int month , int day , int hour , int minutes  ){
 		var expiresDateTXT = new DateTime(year,month,day,hour,minutes,0,DateTimeKind.Local);
-		return (int)(expiresDateTXT - DateTime.Now).TotalSeconds;
+		return UnityScript.Lang.UnityBuiltins.parseInt((expiresDateTXT - System.DateTime.Now).TotalSeconds);
 	}
 	
 	public virtual void  resetPlayerPrefs (){
