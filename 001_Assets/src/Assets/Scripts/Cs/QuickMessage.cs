@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
+using UnityEngine;
 
 [Serializable]
-public class QuickMessage : UnityEngine.MonoBehaviour
+public class QuickMessage : MonoBehaviour
 {
     public QuickMessage()
     {
@@ -17,65 +19,41 @@ public class QuickMessage : UnityEngine.MonoBehaviour
     {
         if (this.messageActive)
         {
-            if (!(this.showTimer >= UnityEngine.Time.realtimeSinceStartup))
+            if (!(showTimer >= Time.realtimeSinceStartup))
             {
                 this.messageActive = false;
-                UnityEngine.GameObject target = ((UnityEngine.Component)this).gameObject;
-                Boo.Lang.Hash hash = new Boo.Lang.Hash();
-                hash.Add((object)"position", (object)new UnityEngine.Vector3((float)this.startX, (float)this.startY, 0f));
-                hash.Add((object)"time", (object)0.6f);
-                hash.Add((object)"islocal", (object)true);
-                hash.Add((object)"easetype", (object)"easeInQuad");
-                hash.Add((object)"oncompletetarget", (object)((UnityEngine.Component)this).gameObject);
-                hash.Add((object)"oncomplete", (object)"hideMessage");
-                iTween.MoveTo(target, (System.Collections.Hashtable)hash);
+                iTween.MoveTo(gameObject, new Hashtable() { { "position", new Vector3(startX, startY, 0f) }, { "time", 0.6f }, { "islocal", true }, { "easetype", "easeInQuad" }, { "oncompletetarget", gameObject }, { "oncomplete", "hideMessage" } });
             }
         }
     }
 
-    public virtual void open(System.Collections.Hashtable @params)
+    public virtual void open(Hashtable @params)
     {
         if (this.messageSnd != null)
             NGUITools.PlaySound(this.messageSnd);
-        UILabel infoLabel = this.infoText;
-        object infoValue = (object)@params[(object)"Info"];
-        if (!(infoValue is string))
-            infoValue = Boo.Lang.Runtime.RuntimeServices.Coerce(infoValue, typeof(string));
-        infoLabel.text = (string)infoValue;
-        QuickMessage message = this;
-        object goValue = (object)@params[(object)"Go"];
-        if (!(goValue is UnityEngine.GameObject))
-            goValue = Boo.Lang.Runtime.RuntimeServices.Coerce(goValue, typeof(UnityEngine.GameObject));
-        message.returnGO = (UnityEngine.GameObject)goValue;
-        QuickMessage funcMessage = this;
-        object funcValue = (object)@params[(object)"Func"];
-        if (!(funcValue is string))
-            funcValue = Boo.Lang.Runtime.RuntimeServices.Coerce(funcValue, typeof(string));
-        funcMessage.returnFunc = (string)funcValue;
+        infoText.text = (string)@params["Info"];
+        returnGO = (GameObject)@params["Go"];
+        returnFunc = (string)@params["Func"];
         this.requesterGO.SetActive(true);
-        UnityEngine.GameObject dialogBG = UnityEngine.GameObject.Find("QuickMessage/Sprite-BG");
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(@params[(object)"Width"], (object)null) && dialogBG != null)
-            ((UISprite)dialogBG.GetComponent(typeof(UISprite))).width = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(@params[(object)"Width"]);
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(@params[(object)"Height"], (object)null) && dialogBG != null)
-            ((UISprite)dialogBG.GetComponent(typeof(UISprite))).height = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(@params[(object)"Height"]);
+        GameObject dialogBG = GameObject.Find("QuickMessage/Sprite-BG");
+        if (@params["Width"] != null && dialogBG != null)
+            dialogBG.GetComponent<UISprite>().width = (int)@params["Width"];
+        if (@params["Height"] != null && dialogBG != null)
+            dialogBG.GetComponent<UISprite>().height = (int)@params["Height"];
         float dialogBGHeight = ((UISprite)dialogBG.GetComponent(typeof(UISprite))).height;
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(@params[(object)"Duration"], (object)null))
-            this.showDuration = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(@params[(object)"Duration"]);
+        if (@params["Duration"] != null)
+            showDuration = (float)@params["Duration"];
         else
-            this.showDuration = 2.4f;
+            showDuration = 2.4f;
         this.placement = "Right";
         this.startX = 0;
         this.startY = 0;
         this.endX = 0;
         this.endY = 0;
-        float lScreenSize = NGUITools.screenSize.y * ((UIRoot)UnityEngine.Object.FindObjectOfType(typeof(UIRoot))).pixelSizeAdjustment;
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(@params[(object)"Placement"], (object)null))
+        float lScreenSize = NGUITools.screenSize.y * ((UIRoot)FindObjectOfType(typeof(UIRoot))).pixelSizeAdjustment;
+        if (@params["Placement"] != null)
         {
-            QuickMessage placementMessage = this;
-            object placementValue = (object)@params[(object)"Placement"];
-            if (!(placementValue is string))
-                placementValue = Boo.Lang.Runtime.RuntimeServices.Coerce(placementValue, typeof(string));
-            placementMessage.placement = (string)placementValue;
+            placement = (string)@params["Placement"];
         }
         if (this.placement == "Right")
             this.startX = -1500;
@@ -91,15 +69,9 @@ public class QuickMessage : UnityEngine.MonoBehaviour
             this.startY = (0f - (lScreenSize * 0.5f) - dialogBGHeight);
             this.endY = (0f - (lScreenSize * 0.5f) + ((dialogBGHeight * 0.5f) + 20f));
         }
-        ((UnityEngine.Component)this).gameObject.transform.localPosition = new UnityEngine.Vector3((float)this.startX, (float)this.startY, 0f);
-        UnityEngine.GameObject target = ((UnityEngine.Component)this).gameObject;
-        Boo.Lang.Hash hash = new Boo.Lang.Hash();
-        hash.Add((object)"position", (object)new UnityEngine.Vector3((float)this.endX, (float)this.endY, 0f));
-        hash.Add((object)"time", (object)0.6f);
-        hash.Add((object)"islocal", (object)true);
-        hash.Add((object)"easetype", (object)"easeOutBack");
-        iTween.MoveTo(target, (System.Collections.Hashtable)hash);
-        this.showTimer = UnityEngine.Time.realtimeSinceStartup + this.showDuration;
+        gameObject.transform.localPosition = new Vector3(startX, startY, 0f);
+        iTween.MoveTo(gameObject, new Hashtable() { { "position", new Vector3(endX, endY, 0f) }, { "time", 0.6f }, { "islocal", true }, { "easetype", "easeOutBack" } });
+        showTimer = Time.realtimeSinceStartup + showDuration;
         this.messageActive = true;
     }
 
@@ -114,15 +86,15 @@ public class QuickMessage : UnityEngine.MonoBehaviour
 
     public virtual void hideMessage()
     {
-        ((UnityEngine.Component)this).gameObject.transform.localPosition = new UnityEngine.Vector3(0f, -5000f, 0f);
+        gameObject.transform.localPosition = new Vector3(0f, -5000f, 0f);
         this.requesterGO.SetActive(false);
         if (this.returnGO != null && this.returnFunc != string.Empty)
-            this.returnGO.SendMessage(this.returnFunc, (object)true);
+            returnGO.SendMessage(returnFunc, true);
     }
 
-    private UnityEngine.GameObject returnGO;
+    private GameObject returnGO;
     private string returnFunc;
-    public UnityEngine.GameObject requesterGO;
+    public GameObject requesterGO;
     public UILabel infoText;
     private string placement;
     public float startX;
@@ -132,7 +104,7 @@ public class QuickMessage : UnityEngine.MonoBehaviour
     private bool messageActive;
     private float showTimer;
     private float showDuration;
-    public UnityEngine.AudioClip messageSnd;
+    public AudioClip messageSnd;
 
     public virtual void Main()
     { }
