@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
+using UnityEngine;
 
 [Serializable]
-public class RequesterCode : UnityEngine.MonoBehaviour
+public class RequesterCode : MonoBehaviour
 {
     public RequesterCode()
     {
@@ -10,112 +12,90 @@ public class RequesterCode : UnityEngine.MonoBehaviour
         this.enableCodeTyping = true;
     }
 
-    public virtual void open(System.Collections.Hashtable @params)
+    public virtual void open(Hashtable @params)
     {
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(@params[(object)"Header"], (object)null))
+        if (@params["Header"] != null)
         {
-            UILabel headerLabel = this.headerText;
-            object headerValue = (object)@params[(object)"Header"];
-            if (!(headerValue is string))
-                headerValue = Boo.Lang.Runtime.RuntimeServices.Coerce(headerValue, typeof(string));
-            headerLabel.text = (string)headerValue;
+            headerText.text = (string)@params["Header"];
         }
-        RequesterCode goRequester = this;
-        object goValue = (object)@params[(object)"Go"];
-        if (!(goValue is UnityEngine.GameObject))
-            goValue = Boo.Lang.Runtime.RuntimeServices.Coerce(goValue, typeof(UnityEngine.GameObject));
-        goRequester.returnGO = (UnityEngine.GameObject)goValue;
-        RequesterCode funcRequester = this;
-        object funcValue = (object)@params[(object)"Func"];
-        if (!(funcValue is string))
-            funcValue = Boo.Lang.Runtime.RuntimeServices.Coerce(funcValue, typeof(string));
-        funcRequester.returnFunc = (string)funcValue;
-        RequesterCode codeRequester = this;
-        object codeValue = (object)@params[(object)"Code"];
-        if (!(codeValue is string))
-            codeValue = Boo.Lang.Runtime.RuntimeServices.Coerce(codeValue, typeof(string));
-        codeRequester.correctCode = (string)codeValue;
+        returnGO = (GameObject)@params["Go"];
+        returnFunc = (string)@params["Func"];
+        correctCode = (string)@params["Code"];
         this.requesterGO.SetActive(true);
         this.codeText.text = string.Empty;
         this.enableCodeTyping = true;
-        ((UnityEngine.Component)this).gameObject.transform.localScale = new UnityEngine.Vector3(0.1f, 0.1f, 0.1f);
-        UnityEngine.GameObject target = ((UnityEngine.Component)this).gameObject;
-        Boo.Lang.Hash hash = new Boo.Lang.Hash();
-        hash.Add((object)"scale", (object)UnityEngine.Vector3.one);
-        hash.Add((object)"time", (object)0.6f);
-        hash.Add((object)"islocal", (object)true);
-        hash.Add((object)"easetype", (object)"easeOutBack");
-        iTween.ScaleTo(target, (System.Collections.Hashtable)hash);
-        UnityEngine.MonoBehaviour.print((object)Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("returnGO: ", (object)this.returnGO), " - returnFunc: "), this.returnFunc));
+        gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+        iTween.ScaleTo(gameObject, new Hashtable() { { "scale", Vector3.one }, { "time", 0.6f }, { "islocal", true }, { "easetype", "easeOutBack" } });
+        print("returnGO: " + returnGO + " - returnFunc: " + returnFunc);
     }
 
     public virtual void button1()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "1");
+            codeText.text += "1";
         this.checkCode();
     }
 
     public virtual void button2()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "2");
+            codeText.text += "2";
         this.checkCode();
     }
 
     public virtual void button3()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "3");
+            codeText.text += "3";
         this.checkCode();
     }
 
     public virtual void button4()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "4");
+            codeText.text += "4";
         this.checkCode();
     }
 
     public virtual void button5()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "5");
+            codeText.text += "5";
         this.checkCode();
     }
 
     public virtual void button6()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "6");
+            codeText.text += "6";
         this.checkCode();
     }
 
     public virtual void button7()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "7");
+            codeText.text += "7";
         this.checkCode();
     }
 
     public virtual void button8()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "8");
+            codeText.text += "8";
         this.checkCode();
     }
 
     public virtual void button9()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "9");
+            codeText.text += "9";
         this.checkCode();
     }
 
     public virtual void button0()
     {
         if (this.enableCodeTyping)
-            this.codeText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.codeText.text, "0");
+            codeText.text += "0";
         this.checkCode();
     }
 
@@ -139,23 +119,23 @@ public class RequesterCode : UnityEngine.MonoBehaviour
         }
     }
 
-    public virtual System.Collections.IEnumerator correctCodeEntered()
+    public virtual IEnumerator correctCodeEntered()
     {
-        this.codeBG.color = UnityEngine.Color.green;
+        this.codeBG.color = Color.green;
         this.codeText.text = "CORRECT";
-        yield return (object)new UnityEngine.WaitForSeconds(1f);
-        this.codeBG.color = UnityEngine.Color.black;
+        yield return new WaitForSeconds(1f);
+        this.codeBG.color = Color.black;
         if (this.returnGO != null && this.returnFunc != string.Empty)
-            this.returnGO.SendMessage(this.returnFunc, (object)true);
+            returnGO.SendMessage(returnFunc, true);
         this.closeRequester();
     }
 
-    public virtual System.Collections.IEnumerator wrongCodeEntered()
+    public virtual IEnumerator wrongCodeEntered()
     {
-        this.codeBG.color = UnityEngine.Color.red;
+        this.codeBG.color = Color.red;
         this.codeText.text = "WRONG";
-        yield return (object)new UnityEngine.WaitForSeconds(1f);
-        this.codeBG.color = UnityEngine.Color.black;
+        yield return new WaitForSeconds(1f);
+        this.codeBG.color = Color.black;
         this.codeText.text = string.Empty;
         this.enableCodeTyping = true;
     }
@@ -163,21 +143,13 @@ public class RequesterCode : UnityEngine.MonoBehaviour
     public virtual void buttonClosePressed()
     {
         if (this.returnGO != null && this.returnFunc != string.Empty)
-            this.returnGO.SendMessage(this.returnFunc, (object)false);
+            returnGO.SendMessage(returnFunc, false);
         this.closeRequester();
     }
 
     public virtual void closeRequester()
     {
-        UnityEngine.GameObject target = ((UnityEngine.Component)this).gameObject;
-        Boo.Lang.Hash hash = new Boo.Lang.Hash();
-        hash.Add((object)"scale", (object)new UnityEngine.Vector3(0.1f, 0.1f, 0.1f));
-        hash.Add((object)"time", (object)0.3f);
-        hash.Add((object)"islocal", (object)true);
-        hash.Add((object)"easetype", (object)"easeInQuad");
-        hash.Add((object)"oncompletetarget", (object)((UnityEngine.Component)this).gameObject);
-        hash.Add((object)"oncomplete", (object)"endCloseRequester");
-        iTween.ScaleTo(target, (System.Collections.Hashtable)hash);
+        iTween.ScaleTo(gameObject, new Hashtable() { { "scale", new Vector3(0.1f, 0.1f, 0.1f) }, { "time", 0.3f }, { "islocal", true }, { "easetype", "easeInQuad" }, { "oncompletetarget", gameObject }, { "oncomplete", "endCloseRequester" } });
     }
 
     public virtual void endCloseRequester()
@@ -185,11 +157,11 @@ public class RequesterCode : UnityEngine.MonoBehaviour
         this.requesterGO.SetActive(false);
     }
 
-    private UnityEngine.GameObject returnGO;
+    private GameObject returnGO;
     private string returnFunc;
     private string correctCode;
     private bool enableCodeTyping;
-    public UnityEngine.GameObject requesterGO;
+    public GameObject requesterGO;
     public UILabel headerText;
     public UILabel codeText;
     public UISprite codeBG;
