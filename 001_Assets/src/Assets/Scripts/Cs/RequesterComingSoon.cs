@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
+using UnityEngine;
 
 [Serializable]
-public class RequesterComingSoon : UnityEngine.MonoBehaviour
+public class RequesterComingSoon : MonoBehaviour
 {
     public virtual void Start()
     { }
@@ -14,71 +16,42 @@ public class RequesterComingSoon : UnityEngine.MonoBehaviour
         ((UIPanel)this.page1.GetComponent(typeof(UIPanel))).alpha = 1f;
         ((UIPanel)this.page2.GetComponent(typeof(UIPanel))).alpha = 0f;
         this.page2.SetActive(false);
-        ((UnityEngine.Component)this).gameObject.transform.localScale = new UnityEngine.Vector3(0.1f, 0.1f, 0.1f);
-        UnityEngine.GameObject target = ((UnityEngine.Component)this).gameObject;
-        Boo.Lang.Hash hash = new Boo.Lang.Hash();
-        hash.Add((object)"scale", (object)UnityEngine.Vector3.one);
-        hash.Add((object)"time", (object)0.6f);
-        hash.Add((object)"islocal", (object)true);
-        hash.Add((object)"easetype", (object)"easeOutBack");
-        iTween.ScaleTo(target, (System.Collections.Hashtable)hash);
+        gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+        iTween.ScaleTo(gameObject, new Hashtable() { { "scale", Vector3.one }, { "time", 0.6f }, { "islocal", true }, { "easetype", "easeOutBack" } });
     }
 
     public virtual void buttonOKPressed()
     {
         this.activePanel = this.page1;
-        UnityEngine.GameObject target = ((UnityEngine.Component)this).gameObject;
-        Boo.Lang.Hash hash = new Boo.Lang.Hash();
-        hash.Add((object)"from", (object)1f);
-        hash.Add((object)"to", (object)0f);
-        hash.Add((object)"time", (object)0.5f);
-        hash.Add((object)"onupdate", (object)"updateValue");
-        hash.Add((object)"oncomplete", (object)"tweenPage1Done");
-        hash.Add((object)"easetype", (object)"easeOutQuad");
-        iTween.ValueTo(target, (System.Collections.Hashtable)hash);
+        iTween.ValueTo(gameObject, new Hashtable() { { "from", 1f }, { "to", 0f }, { "time", 0.5f }, { "onupdate", "updateValue" }, { "oncomplete", "tweenPage1Done" }, { "easetype", "easeOutQuad" } });
     }
 
     public virtual void closeRequester()
     {
-        UnityEngine.GameObject target = ((UnityEngine.Component)this).gameObject;
-        Boo.Lang.Hash hash = new Boo.Lang.Hash();
-        hash.Add((object)"scale", (object)new UnityEngine.Vector3(0.1f, 0.1f, 0.1f));
-        hash.Add((object)"time", (object)0.3f);
-        hash.Add((object)"islocal", (object)true);
-        hash.Add((object)"easetype", (object)"easeInQuad");
-        hash.Add((object)"oncompletetarget", (object)((UnityEngine.Component)this).gameObject);
-        hash.Add((object)"oncomplete", (object)"endCloseRequester");
-        iTween.ScaleTo(target, (System.Collections.Hashtable)hash);
+        iTween.ScaleTo(gameObject, new Hashtable() { { "scale", new Vector3(0.1f, 0.1f, 0.1f) }, { "time", 0.3f }, { "islocal", true }, { "easetype", "easeInQuad" }, { "oncompletetarget", gameObject }, { "oncomplete", "endCloseRequester" } });
     }
 
     public virtual void endCloseRequester()
     {
         this.requesterGO.SetActive(false);
         if (!this.submitted)
-            UnityEngine.GameObject.Find("Panel-RequesterFan").SendMessage("open");
+            GameObject.Find("Panel-RequesterFan").SendMessage("open");
     }
 
     public virtual void sendButtonPressed(string val)
     {
-        UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("SendButtonPressed with value: ", val));
+        Debug.Log("SendButtonPressed with value: " + val);
         this.submitted = true;
         this.closeRequester();
     }
 
     public virtual void tweenPage1Done()
     {
-        UnityEngine.Debug.Log((object)"Page1 Tween done");
+        Debug.Log("Page1 Tween done");
         this.page1.SetActive(false);
         this.page2.SetActive(true);
         this.activePanel = this.page2;
-        UnityEngine.GameObject target = ((UnityEngine.Component)this).gameObject;
-        Boo.Lang.Hash hash = new Boo.Lang.Hash();
-        hash.Add((object)"from", (object)0f);
-        hash.Add((object)"to", (object)1f);
-        hash.Add((object)"time", (object)0.5f);
-        hash.Add((object)"onupdate", (object)"updateValue");
-        hash.Add((object)"easetype", (object)"easeInQuad");
-        iTween.ValueTo(target, (System.Collections.Hashtable)hash);
+        iTween.ValueTo(gameObject, new Hashtable() { { "from", 0f }, { "to", 1f }, { "time", 0.5f }, { "onupdate", "updateValue" }, { "easetype", "easeInQuad" } });
     }
 
     public virtual void updateValue(float val)
@@ -86,10 +59,10 @@ public class RequesterComingSoon : UnityEngine.MonoBehaviour
         ((UIPanel)this.activePanel.GetComponent(typeof(UIPanel))).alpha = val;
     }
 
-    public UnityEngine.GameObject requesterGO;
-    public UnityEngine.GameObject page1;
-    public UnityEngine.GameObject page2;
-    private UnityEngine.GameObject activePanel;
+    public GameObject requesterGO;
+    public GameObject page1;
+    public GameObject page2;
+    private GameObject activePanel;
     private bool submitted;
 
     public virtual void Main()
