@@ -1,5 +1,7 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using System.Collections;
+using System.Globalization;
 
 public class MenuGUIController : MonoBehaviour
 {
@@ -22,7 +24,7 @@ public class MenuGUIController : MonoBehaviour
 
     public virtual void Awake()
     {
-        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "main")
+        if (SceneManager.GetActiveScene().name == "main")
         {
             this.stageBG = GameObject.Find("FonLevelSelect");
             this.stageBG.SetActive(false);
@@ -80,7 +82,7 @@ public class MenuGUIController : MonoBehaviour
 
     public virtual void levelSelected(string levString)
     {
-        int num = UnityScript.Lang.UnityBuiltins.parseInt(levString);
+        int num = int.Parse(levString, CultureInfo.InvariantCulture);
     }
 
     public virtual void setMenu(string menu)
@@ -183,7 +185,7 @@ public class MenuGUIController : MonoBehaviour
             }
             if (2 == num)
             {
-                loadLevel(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                loadLevel(SceneManager.GetActiveScene().name);
             }
             return;
         }
@@ -221,13 +223,13 @@ public class MenuGUIController : MonoBehaviour
     public virtual void loadLevel(string name)
     {
         this.exitMenus();
-        UnityEngine.SceneManagement.SceneManager.LoadScene(name);
+        SceneManager.LoadScene(name);
     }
 
     public virtual void loadLevelNum(int num)
     {
         this.exitMenus();
-        UnityEngine.SceneManagement.SceneManager.LoadScene(num);
+        SceneManager.LoadScene(num);
     }
 
     public virtual void exitMenus()
