@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using System.Collections;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -26,21 +27,20 @@ public class Hints : MonoBehaviour
             this.hints = ObscuredPrefs.GetInt("h");
         }
         yield return new WaitForSeconds(1f);
-        GameObject gameObject = GameObject.Find("Panel-Hints");
-        myHintButton = gameObject;
+        myHintButton = GameObject.Find("Panel-Hints");
     }
 
     public virtual void OnEnable()
     {
-        UnityEngine.SceneManagement.SceneManager.sceneLoaded += new UnityEngine.Events.UnityAction<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode>(this.OnSceneLoaded);
+        SceneManager.sceneLoaded += OnSceneLoaded;
     }
 
     public virtual void OnDisable()
     {
-        UnityEngine.SceneManagement.SceneManager.sceneLoaded -= new UnityEngine.Events.UnityAction<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode>(this.OnSceneLoaded);
+        SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 
-    public virtual void OnSceneLoaded(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+    public virtual void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
         if (scene.name == "Prison")
         {
@@ -146,7 +146,7 @@ public class Hints : MonoBehaviour
         if (!Application.isLoadingLevel)
         {
             this.use1Hint = true;
-            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Prison" && param == this.lastHint)
+            if (SceneManager.GetActiveScene().name == "Prison" && param == this.lastHint)
             {
                 this.use1Hint = false;
             }
@@ -171,10 +171,10 @@ public class Hints : MonoBehaviour
 
     public virtual void showHintsRequester()
     {
-        GameObject gameObject = GameObject.Find("Panel-HintsRequester");
-        Vector3 vector = gameObject.transform.localPosition;
-        vector.y = 0;
-        gameObject.transform.localPosition = vector;
+        GameObject requester = GameObject.Find("Panel-HintsRequester");
+        Vector3 localPosition = requester.transform.localPosition;
+        localPosition.y = 0;
+        requester.transform.localPosition = localPosition;
         string myText = "You have " + this.hints + " hints\nDo you\nwant to use one now?";
         if (this.hints == 1)
         {
@@ -186,16 +186,16 @@ public class Hints : MonoBehaviour
 
     public virtual void closeHintsRequester()
     {
-        GameObject gameObject = GameObject.Find("Panel-HintsRequester");
-        Vector3 vector = gameObject.transform.localPosition;
-        vector.y = -5000;
-        gameObject.transform.localPosition = vector;
+        GameObject requester = GameObject.Find("Panel-HintsRequester");
+        Vector3 localPosition = requester.transform.localPosition;
+        localPosition.y = -5000;
+        requester.transform.localPosition = localPosition;
         setFingerGestures(true);
     }
 
     public virtual void hintsRequesterYes()
     {
-        if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Prison")
+        if (SceneManager.GetActiveScene().name == "Prison")
         {
             GameObject.Find("!!initGUI").SendMessage("tsShowHint");
         }
@@ -226,7 +226,7 @@ public class Hints : MonoBehaviour
         localPosition.y = 0;
         panelLoading.transform.localPosition = localPosition;
         float mytimer = Time.realtimeSinceStartup + 3f;
-        while (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == lev)
+        while (SceneManager.GetActiveScene().buildIndex == lev)
         {
             yield return new WaitForSeconds(0.2f);
             if (!(Time.realtimeSinceStartup <= mytimer))
@@ -268,12 +268,12 @@ public class Hints : MonoBehaviour
             ObscuredPrefs.SetInt("h", this.hints);
             ObscuredPrefs.Save();
         }
-        GameObject gameObject = GameObject.Find("Panel-PrisonIntro");
-        Vector3 localPosition = gameObject.transform.localPosition;
+        GameObject intro = GameObject.Find("Panel-PrisonIntro");
+        Vector3 localPosition = intro.transform.localPosition;
         localPosition.y = 0;
-        gameObject.transform.localPosition = localPosition;
-        gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 1f);
-        iTween.ScaleTo(gameObject, new Hashtable
+        intro.transform.localPosition = localPosition;
+        intro.transform.localScale = new Vector3(0.1f, 0.1f, 1f);
+        iTween.ScaleTo(intro, new Hashtable
         {
             {
                 "x",
@@ -300,10 +300,10 @@ public class Hints : MonoBehaviour
 
     public virtual void exitPrisonIntro()
     {
-        GameObject gameObject = GameObject.Find("Panel-PrisonIntro");
-        Vector3 localPosition = gameObject.transform.localPosition;
+        GameObject intro = GameObject.Find("Panel-PrisonIntro");
+        Vector3 localPosition = intro.transform.localPosition;
         localPosition.y = -5000;
-        gameObject.transform.localPosition = localPosition;
+        intro.transform.localPosition = localPosition;
     }
 
     public virtual void disableBanner()
@@ -326,10 +326,7 @@ public class Hints : MonoBehaviour
 
     public virtual void setLabelText(string objectName, string myText)
     {
-        UILabel uILabel = null;
-        GameObject gameObject = null;
-        gameObject = GameObject.Find(objectName);
-        uILabel = (gameObject.GetComponent("UILabel") as UILabel);
-        uILabel.text = myText;
+        UILabel label = GameObject.Find(objectName).GetComponent("UILabel") as UILabel;
+        label.text = myText;
     }
 }
