@@ -10,18 +10,16 @@ public class CBridge : MonoBehaviour
         fingerGestures = GameObject.Find("!!FingerGestureObj");
         fingerGestures.SetActive(false);
         Hashtable hashtable = new Hashtable();
-        hashtable.Add("Go", base.gameObject);
+        hashtable.Add("Go", gameObject);
         hashtable.Add("Func", "prisonDoorCodePanelDone");
         hashtable.Add("Code", "4829");
-        Hashtable hashtable2 = hashtable;
-        GameObject.Find("Panel-RequesterCode").SendMessage("open", hashtable2);
+        GameObject.Find("Panel-RequesterCode").SendMessage("open", hashtable);
     }
 
     public virtual void prisonDoorCodePanelDone(bool correct)
     {
         fingerGestures.SetActive(true);
-        GameObject gameObject = GameObject.Find("!!initGUI");
-        gameObject.SendMessage("codeFromPrisonDoorDone", correct);
+        GameObject.Find("!!initGUI").SendMessage("codeFromPrisonDoorDone", correct);
         if (correct)
         {
             PlayerPrefs.SetInt("Gadget_number", 15);
@@ -33,18 +31,16 @@ public class CBridge : MonoBehaviour
         fingerGestures = GameObject.Find("_FingerGestureObj");
         fingerGestures.SetActive(false);
         Hashtable hashtable = new Hashtable();
-        hashtable.Add("Go", base.gameObject);
+        hashtable.Add("Go", gameObject);
         hashtable.Add("Func", "doorCodePanelDone");
         hashtable.Add("Code", code);
-        Hashtable hashtable2 = hashtable;
-        GameObject.Find("Panel-RequesterCode").SendMessage("open", hashtable2);
+        GameObject.Find("Panel-RequesterCode").SendMessage("open", hashtable);
     }
 
     public virtual void doorCodePanelDone(bool correct)
     {
         fingerGestures.SetActive(true);
-        GameObject gameObject = GameObject.Find("_GUI");
-        gameObject.SendMessage("codeFromDoorDone", correct);
+        GameObject.Find("_GUI").SendMessage("codeFromDoorDone", correct);
     }
 
     public virtual void openDigitCodePanel(string code)
@@ -52,17 +48,15 @@ public class CBridge : MonoBehaviour
         fingerGestures = GameObject.Find("_FingerGestureObj");
         fingerGestures.SetActive(false);
         Hashtable hashtable = new Hashtable();
-        hashtable.Add("Go", base.gameObject);
+        hashtable.Add("Go", gameObject);
         hashtable.Add("Func", "digitCodePanelDone");
         hashtable.Add("Code", code);
-        Hashtable hashtable2 = hashtable;
-        GameObject.Find("Panel-RequesterCode").SendMessage("open", hashtable2);
+        GameObject.Find("Panel-RequesterCode").SendMessage("open", hashtable);
     }
 
     public virtual void digitCodePanelDone(bool correct)
     {
         fingerGestures.SetActive(true);
-        GameObject gameObject = GameObject.Find("_GUI");
-        gameObject.SendMessage("digitCodeDoneMenu", correct);
+        GameObject.Find("_GUI").SendMessage("digitCodeDoneMenu", correct);
     }
 }
