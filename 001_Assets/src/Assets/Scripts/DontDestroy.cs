@@ -4,6 +4,6 @@ public class DontDestroy : MonoBehaviour
 {
     public virtual void Start()
     {
-        DontDestroyOnLoad(base.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 }

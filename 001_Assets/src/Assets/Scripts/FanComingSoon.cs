@@ -25,10 +25,10 @@ public class FanComingSoon : MonoBehaviour
     public virtual void doAction(string action)
     {
         Debug.Log("Button Action=" + action);
-        GameObject gameObject = GameObject.Find("tsFacebook");
-        if (gameObject != null)
+        GameObject facebook = GameObject.Find("tsFacebook");
+        if (facebook != null)
         {
-            gameObject.SendMessage(action);
+            facebook.SendMessage(action);
         }
     }
 }

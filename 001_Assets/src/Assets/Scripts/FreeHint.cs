@@ -33,10 +33,10 @@ public class FreeHint : MonoBehaviour
     public virtual void doAction(string action)
     {
         Debug.Log("Action=" + action);
-        GameObject gameObject = GameObject.Find("tsFacebook");
-        if (gameObject != null)
+        GameObject facebook = GameObject.Find("tsFacebook");
+        if (facebook != null)
         {
-            gameObject.SendMessage(action);
+            facebook.SendMessage(action);
         }
     }
 }

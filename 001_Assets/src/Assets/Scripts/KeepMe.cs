@@ -13,17 +13,17 @@ public class KeepMe : MonoBehaviour
     {
         if (renameTo == string.Empty)
         {
-            Debug.LogError("RenameTo is NOT set in gameObject: " + base.gameObject.name);
+            Debug.LogError("RenameTo is NOT set in gameObject: " + gameObject.name);
         }
         else
         {
             if (GameObject.Find(renameTo) == null)
             {
-                base.gameObject.name = renameTo;
-                Object.DontDestroyOnLoad(base.gameObject);
+                gameObject.name = renameTo;
+                Object.DontDestroyOnLoad(gameObject);
                 return;
             }
-            Object.Destroy(base.gameObject);
+            Object.Destroy(gameObject);
         }
     }
 }

@@ -4,8 +4,8 @@ public class Prisonintro : MonoBehaviour
 {
     public virtual void exitPrisonIntro()
     {
-        Vector3 localPosition = base.gameObject.transform.localPosition;
+        Vector3 localPosition = gameObject.transform.localPosition;
         localPosition.y = -5000;
-        base.gameObject.transform.localPosition = localPosition;
+        gameObject.transform.localPosition = localPosition;
     }
 }

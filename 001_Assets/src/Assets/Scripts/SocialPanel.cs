@@ -37,13 +37,12 @@ public class SocialPanel : MonoBehaviour
 
     public virtual void showHideSocial(bool show)
     {
-        bool flag = false;
+        bool showRate = false;
         if (PlayerPrefs.HasKey("Level") && PlayerPrefs.HasKey("boot") && PlayerPrefs.GetInt("Level") > 5 && PlayerPrefs.GetInt("boot") > 1)
         {
-            flag = true;
+            showRate = true;
         }
-        GameObject gameObject = base.gameObject;
-        if (flag)
+        if (showRate)
         {
             this.rateBtn.SetActive(true);
         }

@@ -1,10 +1,11 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class Test : MonoBehaviour
 {
     public virtual void testButton()
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Prison");
+        SceneManager.LoadScene("Prison");
     }
 
     public virtual void testButton2()
