@@ -80,8 +80,7 @@ public GameObject	CongratulationScreen;
 
 	void Start ()
 	{
-		int a = Switches.Length;
-		PlayerPrefsSwitches=new int[a];
+		PlayerPrefsSwitches=new int[Switches.Length];
 		
 		EndCameraRotation.eulerAngles=EndAngle;
 		MCamera=Camera.main.transform;
@@ -113,11 +112,11 @@ public GameObject	CongratulationScreen;
 			{
 				PlayerPrefsSwitches[i]=0;
 			}
-			string Tempword=PlayerPrefs.GetString("Switches");		
-			char[] K = Tempword.ToCharArray();
-			for( int j=0;j<K.Length;j++)
+			string states=PlayerPrefs.GetString("Switches");		
+			char[] stateChars = states.ToCharArray();
+			for( int j=0;j<stateChars.Length;j++)
 			{				
-				string temp=K[j].ToString();
+				string temp=stateChars[j].ToString();
 				int.TryParse(temp, out PlayerPrefsSwitches[j]);
 				
 			}
@@ -144,13 +143,13 @@ public GameObject	CongratulationScreen;
 		}
 		if (PlayerPrefs.HasKey ("Gadget_number"))
 		{			
-			int Tempinteger=PlayerPrefs.GetInt("Gadget_number");
-			int UsedInteger=PlayerPrefs.GetInt("Used");
+			int gadgetNumber=PlayerPrefs.GetInt("Gadget_number");
+			int used=PlayerPrefs.GetInt("Used");
 			Gadget[0].ShowGadet.gameObject.SetActive(false);	
 			Gadget[0].Gadget.gameObject.SetActive(false);	
-			if(Tempinteger==0)
+			if(gadgetNumber==0)
 			{
-				if(UsedInteger==0)
+				if(used==0)
 				{
 					MenuGadgetAppear (0);
 				}
@@ -164,7 +163,7 @@ public GameObject	CongratulationScreen;
 			}
 			else
 			{
-				for (int i = 1; i < Tempinteger; i++) 
+				for (int i = 1; i < gadgetNumber; i++) 
 				{	
 					Gadget[i].ShowGadet.gameObject.SetActive(false);	
 					if(Gadget[i].HasAnimation==false)
@@ -179,45 +178,45 @@ public GameObject	CongratulationScreen;
 					else
 					if(i!=2)
 					{
-						Animation	A=Gadget[i].GadgetAnimation	;
+						Animation	A=Gadget[i].GadgetAnimation;
 						A.Play();
 					}
 				}
 			
-			if(UsedInteger==0)
+			if(used==0)
 			{
-				MenuGadgetAppear (Tempinteger);
+				MenuGadgetAppear (gadgetNumber);
 			}
 			else
 			{
-				if (Tempinteger < Gadget.Length - 1) 
+				if (gadgetNumber < Gadget.Length - 1) 
 				{
-					Vector3 temp=Gadget[Tempinteger+1].Gadget.position;		
+					Vector3 temp=Gadget[gadgetNumber+1].Gadget.position;		
 					temp.y-=100;
-					if(Tempinteger== 11 && Switches[39].SwitchOnOF  ){
+					if(gadgetNumber== 11 && Switches[39].SwitchOnOF  ){
 						temp.y-=100;
 					}
-					Gadget[Tempinteger+1].Gadget.position=temp;
+					Gadget[gadgetNumber+1].Gadget.position=temp;
 				}
 
-				if(Gadget[Tempinteger].HasAnimation==false)
+				if(Gadget[gadgetNumber].HasAnimation==false)
 				{
-					Vector3 temp=Gadget[Tempinteger].Gadget_After_Event.position;		
+					Vector3 temp=Gadget[gadgetNumber].Gadget_After_Event.position;		
 					temp.y-=100;
-					Gadget[Tempinteger].Gadget_After_Event.position=temp;			
-					temp=Gadget[Tempinteger].Event_Gadget.position;
+					Gadget[gadgetNumber].Gadget_After_Event.position=temp;			
+					temp=Gadget[gadgetNumber].Event_Gadget.position;
 					temp.y+=100;
-					Gadget[Tempinteger].Event_Gadget.position=temp;
+					Gadget[gadgetNumber].Event_Gadget.position=temp;
 				}
 				else
-				if(Tempinteger!=2)
+				if(gadgetNumber!=2)
 				{
-					Animation	A=Gadget[Tempinteger].GadgetAnimation;
+					Animation	A=Gadget[gadgetNumber].GadgetAnimation;
 					A.Play();
 				}				
-				Gadget[Tempinteger].GadgetUsed=true;
+				Gadget[gadgetNumber].GadgetUsed=true;
 				
-				if(Tempinteger==16 && UsedInteger==1)
+				if(gadgetNumber==16 && used==1)
 				{
 					Menu.SetPause=true;
 					CameraMove.MovingCamera=false;
@@ -237,10 +236,9 @@ public GameObject	CongratulationScreen;
 						Invoke("NewLevel",6);
 					}
 				}
-				if(Tempinteger==2 && UsedInteger==1)
+				if(gadgetNumber==2 && used==1)
 				{
-					Vector3 temp=new Vector3(0.02358f,-100,0.84823f);
-					Gadget[3].Gadget.localPosition=temp;
+					Gadget[3].Gadget.localPosition=new Vector3(0.02358f,-100,0.84823f);
 				}				
 			}			
 			if(Switches[43].SwitchOnOF && Menu.PassworBrocken==false)
@@ -363,18 +361,18 @@ public GameObject	CongratulationScreen;
 			}
 			PlayerPrefs.SetString("Switches",tempstr);			
 		}
-		string Tempword=PlayerPrefs.GetString("Switches");		
-		char[] K = Tempword.ToCharArray ();
+		string states=PlayerPrefs.GetString("Switches");		
+		char[] stateChars = states.ToCharArray ();
 		if(B)
-		K[ID] = '1';
+		stateChars[ID] = '1';
 		else
-		K[ID] = '0';
-		Tempword=string.Empty;
-		for(int i=0;i<K.Length;i++)
+		stateChars[ID] = '0';
+		states=string.Empty;
+		for(int i=0;i<stateChars.Length;i++)
 		{
-			Tempword+=K[i].ToString();
+			states+=stateChars[i].ToString();
 		}
-		PlayerPrefs.SetString("Switches", Tempword);
+		PlayerPrefs.SetString("Switches", states);
 	}
 
 	public void SwitchOnOff(int ID)
@@ -423,24 +421,24 @@ public GameObject	CongratulationScreen;
 	}
 	public void SwitchEventPos()
 	{
-		int temp=Menu.SwitchNumber;
-		if(Switches[temp].SwitchOnOF==false)
+		int number=Menu.SwitchNumber;
+		if(Switches[number].SwitchOnOF==false)
 		{			
-			Vector3 temp3=Switches[temp].SwitchAfterEvent.position;
-			temp3.y-=100;
-			Switches[temp].SwitchAfterEvent.position=temp3;
-			temp3=Switches[temp].SwitchEvent.position;
-			temp3.y+=100;
-			Switches[temp].SwitchEvent.position=temp3;
+			Vector3 pos=Switches[number].SwitchAfterEvent.position;
+			pos.y-=100;
+			Switches[number].SwitchAfterEvent.position=pos;
+			pos=Switches[number].SwitchEvent.position;
+			pos.y+=100;
+			Switches[number].SwitchEvent.position=pos;
 		}
 		else
 		{									
-			Vector3 temp3=Switches[temp].SwitchAfterEvent.position;
-			temp3.y+=100;
-			Switches[temp].SwitchAfterEvent.position=temp3;	
-			temp3=Switches[temp].SwitchEvent.position;
-			temp3.y-=100;
-			Switches[temp].SwitchEvent.position=temp3;	
+			Vector3 pos=Switches[number].SwitchAfterEvent.position;
+			pos.y+=100;
+			Switches[number].SwitchAfterEvent.position=pos;	
+			pos=Switches[number].SwitchEvent.position;
+			pos.y-=100;
+			Switches[number].SwitchEvent.position=pos;	
 		}
 	}
 
@@ -480,9 +478,9 @@ public GameObject	CongratulationScreen;
 			Menu.Showing=true;			
 			Gadget[ID].ShowGadet.GetComponent<Animation>().Play();
 			if(Gadget[ID].Gadget_Name==string.Empty)
-				GadgetName	.text=Gadget[ID].Gadget.name;
+				GadgetName.text=Gadget[ID].Gadget.name;
 			else
-				GadgetName	.text=Gadget[ID].Gadget_Name;
+				GadgetName.text=Gadget[ID].Gadget_Name;
 			GadgetName.gameObject.SetActive(true);
 		}
 	}
@@ -606,7 +604,6 @@ public GameObject	CongratulationScreen;
 	void CameraMoveToDoor()
 	{		
 		PauseButton.gameObject.SetActive(false);
-		Menu.BackButton.gameObject.SetActive(false);
 		Menu.BackButton.gameObject.SetActive(false);
 		Menu.HintButton.gameObject.SetActive(false);
 		LevelEnding=true;
