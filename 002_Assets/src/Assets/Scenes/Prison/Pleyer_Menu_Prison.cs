@@ -292,8 +292,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
             arownumber = ArowList[gesture.Selection.name];
             ArrOfArrows[arownumber].SetActive(false);
             ArrOfArrows[currentarownumber].SetActive(true);
-            Vector3 temp = ArrPointofChangaPosition[arownumber];
-            Cam.ElsePivot.position = temp;
+            Cam.ElsePivot.position = ArrPointofChangaPosition[arownumber];
             Cam.CameraChangePosition();
           }
       }
@@ -323,7 +322,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
         {
           GUIPressed = true;
           Vector3 temp = e.Selection.transform.position;
-          temp.z = temp.z - 0.5f;
+          temp.z -= 0.5f;
           PauseActiveButton.transform.position = temp;
           PauseActiveButton.SetActive(true);
         }
@@ -331,7 +330,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
         if (e.Selection.tag == "PauseButtons")
         {
           Vector3 temp = e.Selection.transform.position;
-          temp.z = temp.z - 0.5f;
+          temp.z -= 0.5f;
           ActiveButton.transform.position = temp;
           ActiveButton.gameObject.SetActive(true);
         }
@@ -339,7 +338,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
         if (e.Selection.tag == "Numbers")
         {
           Vector3 temp = e.Selection.transform.position;
-          temp.z = temp.z - 0.5f;
+          temp.z -= 0.5f;
           GList.TitaniumActive.transform.position = temp;
           GList.TitaniumActive.SetActive(true);
         }
@@ -371,8 +370,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
     if (GList.HasTitaniumActive)
       if (GList.TitaniumActive.activeSelf == true)
         GList.TitaniumActive.SetActive(false);
-    if (dragFingerIndex == e.Finger.Index && MenuDragging && !SetPause && MenuDragging &&
-      e.Finger.Index == dragFingerIndex)
+    if (MenuDragging && !SetPause && e.Finger.Index == dragFingerIndex)
     {
       MenuDragging = false;
       Ray ray = Camera.main.ScreenPointToRay(
@@ -414,11 +412,9 @@ public class Pleyer_Menu_Prison : MonoBehaviour
         }
         else
           GList.GetMenuGadget(Gadget_Number).position = Menu_Gadget_Start_Position;
-        {
-          GList.ScalePlaneOnOff(Gadget_Number);
-          if (Gadget_Number == 10)
-            GList.ScalePlanesPilows.SetActive(true);
-        }
+        GList.ScalePlaneOnOff(Gadget_Number);
+        if (Gadget_Number == 10)
+          GList.ScalePlanesPilows.SetActive(true);
       }
       else
       {
@@ -454,7 +450,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
               break;
             default:
               {
-                CodeCount = CodeCount + 1;
+                CodeCount++;
                 if (CodeCount < 5)
                 {
                   GList.Titaniumtext.text = GList.Titaniumtext.text + gesture.Selection.name;
@@ -565,13 +561,13 @@ public class Pleyer_Menu_Prison : MonoBehaviour
     HintButton.SetActive(false);
     Map.SetActive(true);
     Vector3 temp;
-    Vector3 tmplocalpos = new Vector3(0, 0, 0);
+    Vector3 arrowAngles = new Vector3(0, 0, 0);
     Quaternion currentrot;
     temp = MapPlayerPositions[arownumber].transform.position;
     currentrot = GList.MCamera.rotation;
     MapArrow.transform.position = temp;
-    tmplocalpos.y = currentrot.eulerAngles.y;
-    currentrot.eulerAngles = tmplocalpos;
+    arrowAngles.y = currentrot.eulerAngles.y;
+    currentrot.eulerAngles = arrowAngles;
     MapArrow.transform.localRotation = currentrot;
     if (FirstGadgetTaken == false)
     {
