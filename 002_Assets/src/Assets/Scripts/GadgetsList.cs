@@ -517,21 +517,21 @@ public class GadgetsList : MonoBehaviour {
 			}
 			
 			
-			int p = PlayerPrefs.GetInt("Level");
-			int i = SceneManager.GetActiveScene().buildIndex;
-			if(p<i+1)
+			int savedLevel = PlayerPrefs.GetInt("Level");
+			int level = SceneManager.GetActiveScene().buildIndex;
+			if(savedLevel<level+1)
 			{
-				PlayerPrefs.SetInt("Level",i+1);
+				PlayerPrefs.SetInt("Level",level+1);
 				try
 				{
-				GameObject.Find("GameFunctions").SendMessage("registerFlurry", i-1);
+				GameObject.Find("GameFunctions").SendMessage("registerFlurry", level-1);
 				}catch{}
 			}
-			if(i==19 && p<20)
+			if(level==19 && savedLevel<20)
 			{
 				PlayerPrefs.SetInt("FirsPL",1);
 			}
-			if(i==15 && p>16)
+			if(level==15 && savedLevel>16)
 			{
 				PlayerPrefs.DeleteKey("BreackLevels");
 			}
@@ -545,12 +545,12 @@ public class GadgetsList : MonoBehaviour {
 			Invoke("CameraMoveToDoor",2);
 			
 			
-			if(i!=20 && i!=13)
+			if(level!=20 && level!=13)
 			{
 				Invoke("Loading",3.2f);
 				Invoke("NewLevel",4);
 			}
-			else if(i==13)
+			else if(level==13)
 			{
 				Invoke("ShowTitaniumMenu",3);
 			}
@@ -561,7 +561,7 @@ public class GadgetsList : MonoBehaviour {
 				PlayerPrefs.DeleteKey("FirsPL");
 				Invoke("ShowTitaniumMenu",3);
 			}
-			else if(i==20)
+			else if(level==20)
 			{
 				Invoke("Loading",3.2f);
 				Invoke("NewLevel",4);
