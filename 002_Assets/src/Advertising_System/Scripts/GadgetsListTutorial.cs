@@ -69,9 +69,9 @@ public class GadgetsListTutorial : MonoBehaviour
 				Gadget [ID].ScaleCameraPlane.gameObject.SetActive (true);
 		} else {
 			if (ExitScalePlane.gameObject.activeSelf) {
-				ExitScalePlane.gameObject.gameObject.SetActive(false);
+				ExitScalePlane.gameObject.SetActive(false);
 			} else
-				ExitScalePlane.gameObject.gameObject.SetActive(true);
+				ExitScalePlane.gameObject.SetActive(true);
 		}
 	}
 	public void GadgetDisappear(int ID)

@@ -166,7 +166,7 @@ public class PMenuTutorial : MonoBehaviour
             ActiveButton.SetActive(false);
         }
 
-        if (dragFingerIndex == e.Finger.Index && MenuDragging == true && SetPause == false && MenuDragging == true && e.Finger.Index == dragFingerIndex)
+        if (MenuDragging == true && SetPause == false && e.Finger.Index == dragFingerIndex)
         {
             MenuDragging = false;
 
