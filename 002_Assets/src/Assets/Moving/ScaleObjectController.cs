@@ -1,9 +1,10 @@
 using UnityEngine;
+using UnityEngine.Events;
 using System.Collections.Generic;
 
 public class ScaleObjectController : MonoBehaviour
 {
-    public static UnityEngine.Events.UnityAction<int> ChangePositionEvent;
+    public static UnityAction<int> ChangePositionEvent;
     public Transform PosititonObject;
     Collider _сollider;
     public int Num;
@@ -53,7 +54,7 @@ public class ScaleObjectController : MonoBehaviour
 
     }
 
-    void CheckCameraStartPositionEvent(int num, UnityEngine.Events.UnityAction<Transform> callback)
+    void CheckCameraStartPositionEvent(int num, UnityAction<Transform> callback)
     {
       if (num != Num) return;
 

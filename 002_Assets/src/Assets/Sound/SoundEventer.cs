@@ -1,9 +1,10 @@
 using UnityEngine;
+using UnityEngine.Events;
 
 public class SoundEventer : MonoBehaviour {
 
     public _SoundNames MySoundName;
-    public static event UnityEngine.Events.UnityAction<_SoundNames> SoundEvent;
+    public static event UnityAction<_SoundNames> SoundEvent;
     
     public void CreateSoundEvent()
     {

@@ -1,9 +1,10 @@
 using UnityEngine;
+using UnityEngine.Events;
 using System.Collections;
 
 public class CodingItem : MonoBehaviour
 {
-    public static UnityEngine.Events.UnityAction<bool> CodinKeyOnEvent;
+    public static UnityAction<bool> CodinKeyOnEvent;
 
     public string MyCode;
     public GameObject CodeIcon;

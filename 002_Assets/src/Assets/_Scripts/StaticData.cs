@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 
 public static class StaticData
 {
@@ -9,8 +10,8 @@ public static class StaticData
     public static bool[] ItemUsed;
     public static bool HintEnable;
 
-    public static event UnityEngine.Events.UnityAction<_ItemNames, bool> RegisterTakeItem;
-    public static event UnityEngine.Events.UnityAction<_ItemNames> RegisterUsedItem;
+    public static event UnityAction<_ItemNames, bool> RegisterTakeItem;
+    public static event UnityAction<_ItemNames> RegisterUsedItem;
 
     public static void ResetItems()
     {

@@ -1,8 +1,9 @@
 using UnityEngine;
+using UnityEngine.Events;
 
 public class CheckGasSwitch : MonoBehaviour {
 
-    public static event UnityEngine.Events.UnityAction<UnityEngine.Events.UnityAction<bool>> CheckGAsStatusEvent;
+    public static event UnityAction<UnityAction<bool>> CheckGAsStatusEvent;
 
     void Awake()
     {

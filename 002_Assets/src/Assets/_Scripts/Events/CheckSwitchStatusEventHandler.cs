@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 
 public class CheckSwitchStatusEventHandler : MonoBehaviour {
 
@@ -21,7 +22,7 @@ public class CheckSwitchStatusEventHandler : MonoBehaviour {
         GetComponent<Collider>().enabled = false;
     }
 
-    void CheckSwitch(UnityEngine.Events.UnityAction<bool> callback)
+    void CheckSwitch(UnityAction<bool> callback)
     {
         callback(GetComponent<OpenItem>().ON);
        

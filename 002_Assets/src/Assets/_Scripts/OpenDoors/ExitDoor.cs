@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
 public class ExitDoor : MonoBehaviour
@@ -28,9 +29,9 @@ public class ExitDoor : MonoBehaviour
 
     bool MovingCamera;
 
-    public static event UnityEngine.Events.UnityAction<bool> DisableCameraMoveEvent;
+    public static event UnityAction<bool> DisableCameraMoveEvent;
 
-    public static event UnityEngine.Events.UnityAction<int, int,string> MultiplyItemsEvent;
+    public static event UnityAction<int, int,string> MultiplyItemsEvent;
     public Transform CameraEndPosition;
     Transform _mainCamera;
 
@@ -65,7 +66,7 @@ public class ExitDoor : MonoBehaviour
     public _SoundNames MyOpenSound = _SoundNames.DoorOpen;
     public _SoundNames MyUnlockSound = _SoundNames.DoorUnlock;
     public _SoundNames LockedSound = _SoundNames.DoorLocked;
-    public static event UnityEngine.Events.UnityAction<_SoundNames> SoundEvent;
+    public static event UnityAction<_SoundNames> SoundEvent;
     
 
     void Start()
@@ -372,7 +373,7 @@ public class ExitDoor : MonoBehaviour
     {
         string sceneName = ((YachtSceneNames)NextSceneNumber).ToString();
         print("loading : " + sceneName + " " + NextSceneNumber);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(sceneName);
+        SceneManager.LoadScene(sceneName);
     }
 
     void Update()

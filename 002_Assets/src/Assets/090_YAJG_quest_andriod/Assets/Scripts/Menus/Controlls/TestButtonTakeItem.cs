@@ -1,10 +1,11 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class TestButtonTakeItem : ButtonClickScript
 {
 
-    public static event UnityEngine.Events.UnityAction ClickEvent;
+    public static event UnityAction ClickEvent;
     public Text MyText;
     protected _ItemNames _myName;
     public _ItemNames MyName;

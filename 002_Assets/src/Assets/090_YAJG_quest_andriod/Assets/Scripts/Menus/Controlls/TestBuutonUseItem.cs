@@ -1,10 +1,11 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class TestBuutonUseItem : TestButtonTakeItem
 {
-    public static event UnityEngine.Events.UnityAction ClickEvent;
-    public static event UnityEngine.Events.UnityAction<_ItemNames> UsedEvent;
+    public static event UnityAction ClickEvent;
+    public static event UnityAction<_ItemNames> UsedEvent;
 
     public override void Click()
     {
