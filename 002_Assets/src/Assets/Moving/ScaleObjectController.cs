@@ -6,7 +6,7 @@ public class ScaleObjectController : MonoBehaviour
 {
     public static UnityAction<int> ChangePositionEvent;
     public Transform PosititonObject;
-    Collider _сollider;
+    Collider _collider;
     public int Num;
 
     public static List<int> PositionsNumsList;
@@ -23,7 +23,7 @@ public class ScaleObjectController : MonoBehaviour
             tag = Tags.Move;
         }
         PosititonObject.tag = tag;
-        _сollider = GetComponent<Collider>();
+        _collider = GetComponent<Collider>();
 
         if(PositionsNumsList == null)
         {
@@ -68,12 +68,12 @@ public class ScaleObjectController : MonoBehaviour
         if (num == Num)
             StaticData.SetCameraPos(num);
       
-        ColliderOnOff(num == Num?false:true);
+        ColliderOnOff(num != Num);
     }
 
     void ColliderOnOff(bool enable)
     {
-        _сollider.enabled = enable;
+        _collider.enabled = enable;
     }
 
     public Transform GetScaleobject()
