@@ -74,8 +74,8 @@ public static class StaticData
             if (PlayerPrefs.HasKey(pName))
             {
                 int value = PlayerPrefs.GetInt(pName);
-                ItemInUse[i] = value == 0 ? true : false;
-                ItemUsed[i] = value == 1 ? true : false ;
+                ItemInUse[i] = value == 0;
+                ItemUsed[i] = value == 1;
             }
             else
             {
@@ -142,20 +142,12 @@ public static class StaticData
 
     public static bool CheckItemInUse(_ItemNames name)
     {
-        bool result = false;
-
-            result = ItemInUse[(int)name];
-            
-        return result;
+        return ItemInUse[(int)name];
     }
 
     public static bool CheckItemUsed(_ItemNames name)
     {
-        bool result = false;
-
-            result = ItemUsed[(int)name];
-            
-        return result;
+        return ItemUsed[(int)name];
     }
 
     public static void ResetItemsStatus()
