@@ -95,8 +95,6 @@ public class CodingItem : MonoBehaviour
             Hashtable hashtable = new Hashtable();
             hashtable.Add("Go", gameObject);
             hashtable.Add("Func", "ReturnRezult");
-            System.Int32 codenum = 0;
-            System.Int32.TryParse(MyCode, out codenum);
             hashtable.Add("Code", MyCode);
 
             GameObject.Find("Panel-RequesterCode").SendMessage("open", hashtable);

@@ -30,7 +30,7 @@ public class LightOnOffPanelControll : MonoBehaviour
     {
         if (senderName != "Light_Switch") return;
 
-        Plane.gameObject.SetActive(onoff);
+        Plane.SetActive(onoff);
     }
 
     void CheckPrefs()

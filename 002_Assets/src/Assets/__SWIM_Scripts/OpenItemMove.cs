@@ -31,7 +31,7 @@ public class OpenItemMove : OpenItem
 		} 
 		else 
 		{
-			print (this.gameObject.name);
+			print (gameObject.name);
 		}
 
         if (_transform.tag != Tags.Locked) _transform.tag = Tags.Locked;
@@ -85,7 +85,7 @@ public class OpenItemMove : OpenItem
 
             if (myOpenSound != _SoundNames.none)            // item does not have open sound - do not make noise
             {
-                Invoke(string.Format("InvokeOpenSound"), OpenSoundDelay);
+                Invoke("InvokeOpenSound", OpenSoundDelay);
             }
             delta = 0f;
         }	

@@ -79,8 +79,8 @@ public class TakeItem : MonoBehaviour {
         }
         else
         {
-            if(_transform.tag != "Items")
-            _transform.tag = "Items";
+            if(_transform.tag != Tags.Items)
+            _transform.tag = Tags.Items;
         }
     }
 

@@ -11,7 +11,7 @@ public class EndGameCall : MonoBehaviour
         }
         catch
         {
-            print("no showGameOverScreen receiver " + "");
+            print("no showGameOverScreen receiver ");
         }
     }
 

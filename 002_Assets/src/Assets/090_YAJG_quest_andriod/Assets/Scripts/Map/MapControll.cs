@@ -26,7 +26,7 @@ public class MapControll : MonoBehaviour {
     
 	void Awake()
 	{
-	    _currentSceneNum = SceneManager.GetActiveScene().buildIndex - 1;;
+	    _currentSceneNum = SceneManager.GetActiveScene().buildIndex - 1;
         print("MapControll Awake!!!");
 	}
 	void Start () {

@@ -36,7 +36,7 @@ public class MultiplyEventStatusSliderControll : MonoBehaviour {
     void EnableSlider(string message)
     {
         MessageText.text = message;
-        Slider.gameObject.SetActive(true);
+        Slider.SetActive(true);
 
         _canvasAlpha.MoreItem();
 
