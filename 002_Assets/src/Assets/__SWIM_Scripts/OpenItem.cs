@@ -188,14 +188,14 @@ public class OpenItem : MonoBehaviour
     }
 
     // taking lock from player inventory and 
-    public void OnOpen(GameObject _name)
+    public void OnOpen(GameObject icon)
     {
         string s = MyName + "LOCK";                // key for lock unlock status
 
         PlayerPrefs.SetInt(s, 1);                  // PrefKey with this item saved with value LOCK = 1 - unlocked        
 
-        _ItemNames i = _name.GetComponent<CheckMenuPrefs>().MyName;
-		StaticData.SetUsed(i);
+        _ItemNames itemName = icon.GetComponent<CheckMenuPrefs>().MyName;
+		StaticData.SetUsed(itemName);
 
         if (myUnlockSound != _SoundNames.none)
         {

@@ -48,23 +48,23 @@ public class OpenItemMove : OpenItem
 		ClosePosition = _transform.localPosition;
 		OpenPosition = _transform.localPosition;
 
-		Vector3 posi = Vector3.zero;
+		Vector3 offset = Vector3.zero;
 
 		if (XMove)
 		{
-			posi = new Vector3(moveDelta, 0, 0);
+			offset = new Vector3(moveDelta, 0, 0);
 		}
 		else if (YMove)
 		{
-			posi = new Vector3(0, moveDelta, 0);
+			offset = new Vector3(0, moveDelta, 0);
 		}
 		else if (ZMove)
 		{
-			posi = new Vector3(0, 0, moveDelta);
+			offset = new Vector3(0, 0, moveDelta);
 		}
 
-		posi = _transform.localRotation * posi;
-		OpenPosition += posi;
+		offset = _transform.localRotation * offset;
+		OpenPosition += offset;
 	}
 
 	public override void AnimationPlay (bool onoff, bool fastopen = false)

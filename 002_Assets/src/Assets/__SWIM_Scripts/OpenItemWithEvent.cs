@@ -8,7 +8,7 @@ public class OpenItemWithEvent : OpenItem
 	
 	public float EventDelay;
 	
-	private bool _onOnff;
+	private bool _onoff;
 	
     public override void AnimationPlay (bool onoff, bool fastopen )
 	{
@@ -16,11 +16,11 @@ public class OpenItemWithEvent : OpenItem
         {		
     		base.AnimationPlay (onoff, fastopen);
     		
-    		_onOnff = onoff;
+    		_onoff = onoff;
     
     		if (fastopen) 
     		{
-    			if (OpenEvent != null) OpenEvent.Invoke(_onOnff, true, transform.name);
+    			if (OpenEvent != null) OpenEvent.Invoke(_onoff, true, transform.name);
     		} 
     		else 
     		{
@@ -32,6 +32,6 @@ public class OpenItemWithEvent : OpenItem
 	
 	void Event()
 	{
-		if (OpenEvent != null) OpenEvent.Invoke(_onOnff, false, transform.name);
+		if (OpenEvent != null) OpenEvent.Invoke(_onoff, false, transform.name);
 	}
 }

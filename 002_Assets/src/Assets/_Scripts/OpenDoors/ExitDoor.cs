@@ -265,9 +265,9 @@ public class ExitDoor : MonoBehaviour
 
     void CheckItemNameRegistrarion()
     {
-        string Name = RegiseredName.ToString();
+        string registerPrefName = RegiseredName.ToString();
       
-        if (PlayerPrefs.HasKey(Name))
+        if (PlayerPrefs.HasKey(registerPrefName))
         {
             _ItemnameRegisration.RegistrateName(RegiseredName, true);
         }

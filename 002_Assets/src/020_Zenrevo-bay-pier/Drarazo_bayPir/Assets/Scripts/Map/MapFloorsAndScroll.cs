@@ -56,10 +56,10 @@ public class MapFloorsAndScroll : MonoBehaviour
 
     void CheckEnabledFloorTest()
     {
-        var test = (int)TestFloorSlider.value;
-        MapImage.fillAmount = _floorMapFilledAmound[test];
+        var floor = (int)TestFloorSlider.value;
+        MapImage.fillAmount = _floorMapFilledAmound[floor];
 
-        FloorText.text = "Floor : "  + (test+1);
+        FloorText.text = "Floor : "  + (floor+1);
 
     }
 

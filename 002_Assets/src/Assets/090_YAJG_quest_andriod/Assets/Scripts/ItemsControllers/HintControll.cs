@@ -29,7 +29,7 @@ public class HintControll : MonoBehaviour {
 
     }
 
-    void RegisterTakeItem(_ItemNames iname, bool b)
+    void RegisterTakeItem(_ItemNames iname, bool taken)
     {
         for (int i = 0; i < Hints.Length; i++)
         {
@@ -37,7 +37,7 @@ public class HintControll : MonoBehaviour {
             {
                 try
                 {
-                    if (b)
+                    if (taken)
                         GameObject.Find("HintsControllerYacht-Persistent").SendMessage("registerHintEvent", i + 1);
                     else
                         GameObject.Find("HintsControllerYacht-Persistent").SendMessage("unRegisterHintEvent", i + 1);

@@ -50,19 +50,19 @@ public class MapControll : MonoBehaviour {
 
     void SetPlayerPosititon()
     {
-        Vector2 otherPos = new Vector2();
+        Vector2 pointerPos = new Vector2();
         foreach (var position in PlayerPositions)
         {
             if (position.SceneName == (YachtSceneNames)(_currentSceneNum) )
             {
                 ScrollMap.ScrollFloor(position.floor);
-                otherPos =  position.Extended ? position.ExtendedPositions[StaticData.GetCameraPos()].position : position.Position.position;
+                pointerPos =  position.Extended ? position.ExtendedPositions[StaticData.GetCameraPos()].position : position.Position.position;
                
                 break;
             }
         }
 
-        PlayerPointer.position = otherPos;
+        PlayerPointer.position = pointerPos;
     }
 
     void CheckItem()

@@ -36,9 +36,9 @@ public class TestUsedItemMenu : MonoBehaviour {
 
     void InitMenu()
     {
-        var lis = System.Enum.GetNames(typeof(_ItemNames)).Length;
+        var itemCount = System.Enum.GetNames(typeof(_ItemNames)).Length;
 
-        for (int i = 0; i < lis; i++)
+        for (int i = 0; i < itemCount; i++)
         {
             var newMenButt = Instantiate(ButtonPref, Vector3.zero, Quaternion.identity) as GameObject;
             newMenButt.SetActive(true);

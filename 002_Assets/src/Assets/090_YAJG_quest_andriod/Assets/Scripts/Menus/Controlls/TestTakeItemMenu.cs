@@ -36,7 +36,7 @@ public class TestTakeItemMenu : MonoBehaviour {
 
     void InitMenu()
     {
-        var lis = System.Enum.GetNames(typeof(_ItemNames)).Length;
+        var itemCount = System.Enum.GetNames(typeof(_ItemNames)).Length;
 
         _ItemNames[] noItemNames =
         {
@@ -44,7 +44,7 @@ public class TestTakeItemMenu : MonoBehaviour {
             _ItemNames.Yaht_rebreather, _ItemNames.Yaht_wetSuit
         };
 
-        for (int i = 0; i < lis; i++)
+        for (int i = 0; i < itemCount; i++)
         {
             var newMenButt = Instantiate(ButtonPref, Vector3.zero, Quaternion.identity) as GameObject;
             newMenButt.SetActive(true);
