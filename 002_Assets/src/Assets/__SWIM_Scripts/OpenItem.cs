@@ -150,8 +150,7 @@ public class OpenItem : MonoBehaviour
                 
                 MyAnim.AddClip(OpenAnimation, "open");
 
-                float f = (fastopen) ? 1000f : 1f;       // Open item fast if need, normal speed otherwise
-                MyAnim["open"].speed = f;
+                MyAnim["open"].speed = fastopen ? 1000f : 1f;       // Open item fast if need, normal speed otherwise
 
                 MyAnim.Play("open");
             }

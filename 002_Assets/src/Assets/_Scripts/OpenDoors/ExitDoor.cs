@@ -337,8 +337,7 @@ public class ExitDoor : MonoBehaviour
         {
             if (ONOFF)
             {
-                Collider col = GetComponent<Collider>();
-                col.enabled = false;
+                GetComponent<Collider>().enabled = false;
                 ON = false;
                 if (CloseAnimation != null)
                 {
