@@ -1,11 +1,12 @@
 using UnityEngine;
+using UnityEngine.Events;
 using System.Collections.Generic;
 
 public class ScaleObjectController : MonoBehaviour
 {
-    public static UnityEngine.Events.UnityAction<int> ChangePositionEvent;
+    public static UnityAction<int> ChangePositionEvent;
     public Transform PosititonObject;
-    Collider _сollider;
+    Collider _collider;
     public int Num;
 
     public static List<int> PositionsNumsList;
@@ -22,7 +23,7 @@ public class ScaleObjectController : MonoBehaviour
             tag = Tags.Move;
         }
         PosititonObject.tag = tag;
-        _сollider = GetComponent<Collider>();
+        _collider = GetComponent<Collider>();
 
         if(PositionsNumsList == null)
         {
@@ -53,7 +54,7 @@ public class ScaleObjectController : MonoBehaviour
 
     }
 
-    void CheckCameraStartPositionEvent(int num, UnityEngine.Events.UnityAction<Transform> callback)
+    void CheckCameraStartPositionEvent(int num, UnityAction<Transform> callback)
     {
       if (num != Num) return;
 
@@ -67,12 +68,12 @@ public class ScaleObjectController : MonoBehaviour
         if (num == Num)
             StaticData.SetCameraPos(num);
       
-        ColliderOnOff(num == Num?false:true);
+        ColliderOnOff(num != Num);
     }
 
     void ColliderOnOff(bool enable)
     {
-        _сollider.enabled = enable;
+        _collider.enabled = enable;
     }
 
     public Transform GetScaleobject()

@@ -1,9 +1,10 @@
 using UnityEngine;
+using UnityEngine.Events;
 using System.Collections;
 
 public class CodingItem : MonoBehaviour
 {
-    public static UnityEngine.Events.UnityAction<bool> CodinKeyOnEvent;
+    public static UnityAction<bool> CodinKeyOnEvent;
 
     public string MyCode;
     public GameObject CodeIcon;
@@ -94,8 +95,6 @@ public class CodingItem : MonoBehaviour
             Hashtable hashtable = new Hashtable();
             hashtable.Add("Go", gameObject);
             hashtable.Add("Func", "ReturnRezult");
-            System.Int32 codenum = 0;
-            System.Int32.TryParse(MyCode, out codenum);
             hashtable.Add("Code", MyCode);
 
             GameObject.Find("Panel-RequesterCode").SendMessage("open", hashtable);

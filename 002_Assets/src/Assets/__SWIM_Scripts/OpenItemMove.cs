@@ -31,7 +31,7 @@ public class OpenItemMove : OpenItem
 		} 
 		else 
 		{
-			print (this.gameObject.name);
+			print (gameObject.name);
 		}
 
         if (_transform.tag != Tags.Locked) _transform.tag = Tags.Locked;
@@ -48,23 +48,23 @@ public class OpenItemMove : OpenItem
 		ClosePosition = _transform.localPosition;
 		OpenPosition = _transform.localPosition;
 
-		Vector3 posi = Vector3.zero;
+		Vector3 offset = Vector3.zero;
 
 		if (XMove)
 		{
-			posi = new Vector3(moveDelta, 0, 0);
+			offset = new Vector3(moveDelta, 0, 0);
 		}
 		else if (YMove)
 		{
-			posi = new Vector3(0, moveDelta, 0);
+			offset = new Vector3(0, moveDelta, 0);
 		}
 		else if (ZMove)
 		{
-			posi = new Vector3(0, 0, moveDelta);
+			offset = new Vector3(0, 0, moveDelta);
 		}
 
-		posi = _transform.localRotation * posi;
-		OpenPosition += posi;
+		offset = _transform.localRotation * offset;
+		OpenPosition += offset;
 	}
 
 	public override void AnimationPlay (bool onoff, bool fastopen = false)
@@ -85,7 +85,7 @@ public class OpenItemMove : OpenItem
 
             if (myOpenSound != _SoundNames.none)            // item does not have open sound - do not make noise
             {
-                Invoke(string.Format("InvokeOpenSound"), OpenSoundDelay);
+                Invoke("InvokeOpenSound", OpenSoundDelay);
             }
             delta = 0f;
         }	
