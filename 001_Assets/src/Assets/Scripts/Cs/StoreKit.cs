@@ -12,38 +12,38 @@ public class StoreKit : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator Start()
     {
-        if (((System.Array)this.isProductConsumable).Length != ((System.Array)this.products).Length)
-            UnityEngine.Debug.LogError((object)"StoreKit: Du har IKKE satt consumable settings for produktene!");
-        int i = new int();
-        this.myProducts = new string[((System.Array)this.products).Length];
-        this.myTitle = new string[((System.Array)this.products).Length];
-        this.myDescription = new string[((System.Array)this.products).Length];
-        this.myPrice = new string[((System.Array)this.products).Length];
-        this.myMicroPrice = new string[((System.Array)this.products).Length];
+        if (this.isProductConsumable.Length != this.products.Length)
+            UnityEngine.Debug.LogError("StoreKit: Du har IKKE satt consumable settings for produktene!");
+        int i = 0;
+        this.myProducts = new string[this.products.Length];
+        this.myTitle = new string[this.products.Length];
+        this.myDescription = new string[this.products.Length];
+        this.myPrice = new string[this.products.Length];
+        this.myMicroPrice = new string[this.products.Length];
         {
             i = 0;
-            int count = ((System.Array)this.products).Length;
+            int count = this.products.Length;
             for (; i < count; i++)
                 this.myMicroPrice[i] = string.Empty;
         }
-        yield return (object)new UnityEngine.WaitForSeconds(0.5f);
-        this.bundleIdentifier = ((GameFunctions)UnityEngine.GameObject.Find("GameFunctions").GetComponent<GameFunctions>()).bundleIdentifier;
+        yield return new UnityEngine.WaitForSeconds(0.5f);
+        this.bundleIdentifier = UnityEngine.GameObject.Find("GameFunctions").GetComponent<GameFunctions>().bundleIdentifier;
         if (this.bundleIdentifier == string.Empty)
         {
-            UnityEngine.Debug.LogError((object)"StoreKit: Set budleIdentifier i GameFunctions");
+            UnityEngine.Debug.LogError("StoreKit: Set budleIdentifier i GameFunctions");
             UnityEngine.Debug.Break();
         }
         else if (this.bundleIdentifier.Substring(this.bundleIdentifier.Length - 1) != ".")
-            this.bundleIdentifier = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.bundleIdentifier, ".");
+            this.bundleIdentifier += ".";
         {
             i = 0;
-            int count = ((System.Array)this.products).Length;
+            int count = this.products.Length;
             for (; i < count; i++)
             {
                 if (this.products[i].Length < this.bundleIdentifier.Length)
-                    this.products[i] = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.bundleIdentifier, this.products[i]);
+                    this.products[i] = this.bundleIdentifier + this.products[i];
                 else if (this.products[i].Substring(0, this.bundleIdentifier.Length) != this.bundleIdentifier)
-                    this.products[i] = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.bundleIdentifier, this.products[i]);
+                    this.products[i] = this.bundleIdentifier + this.products[i];
             }
         }
     }
@@ -96,32 +96,20 @@ public class StoreKit : UnityEngine.MonoBehaviour
 
     public virtual void setProductLabels(System.Collections.Hashtable ht)
     {
-        float yachtPrice = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(ht[(object)"yachtPrice"]);
-        float promoPrice = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(ht[(object)"yachtPromoPrice"]);
+        float yachtPrice = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(ht["yachtPrice"]);
+        float promoPrice = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(ht["yachtPromoPrice"]);
         bool showPromo = false;
         if (!(yachtPrice <= 0) && !(promoPrice <= 0) && !((yachtPrice * 10) / (promoPrice * 10) <= 1.2f))
         {
             showPromo = true;
             UnityEngine.GameObject.Find("Panel-MainMenuYachtAds").SendMessage("showPromoMM");
         }
-        object hints2Value = (object)ht[(object)"2hints"];
-        if (!(hints2Value is string))
-            hints2Value = Boo.Lang.Runtime.RuntimeServices.Coerce(hints2Value, typeof(string));
-        GameFunctions.price2Hints = (string)hints2Value;
-        object hints5Value = (object)ht[(object)"5hints"];
-        if (!(hints5Value is string))
-            hints5Value = Boo.Lang.Runtime.RuntimeServices.Coerce(hints5Value, typeof(string));
-        GameFunctions.price5Hints = (string)hints5Value;
-        object yachtValue = (object)ht[(object)"yacht"];
-        if (!(yachtValue is string))
-            yachtValue = Boo.Lang.Runtime.RuntimeServices.Coerce(yachtValue, typeof(string));
-        GameFunctions.priceYacht = (string)yachtValue;
+        GameFunctions.price2Hints = (string)ht["2hints"];
+        GameFunctions.price5Hints = (string)ht["5hints"];
+        GameFunctions.priceYacht = (string)ht["yacht"];
         if (showPromo)
         {
-            object yachtPromoValue = (object)ht[(object)"yachtpromo"];
-            if (!(yachtPromoValue is string))
-                yachtPromoValue = Boo.Lang.Runtime.RuntimeServices.Coerce(yachtPromoValue, typeof(string));
-            GameFunctions.priceYachtPromo = (string)yachtPromoValue;
+            GameFunctions.priceYachtPromo = (string)ht["yachtpromo"];
         }
         UnityEngine.GameObject gameFunctions = UnityEngine.GameObject.Find("GameFunctions");
         if (gameFunctions != null)
