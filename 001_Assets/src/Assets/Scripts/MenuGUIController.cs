@@ -82,7 +82,7 @@ public class MenuGUIController : MonoBehaviour
 
     public virtual void levelSelected(string levString)
     {
-        int num = int.Parse(levString, CultureInfo.InvariantCulture);
+        int level = int.Parse(levString, CultureInfo.InvariantCulture);
     }
 
     public virtual void setMenu(string menu)

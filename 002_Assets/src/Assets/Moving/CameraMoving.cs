@@ -34,11 +34,11 @@ public class CameraMoving : MonoBehaviour
             MoveSpeed = 5;
 
         string pref = PrefNames.Yacht_CameraPosition.ToString();
-        int num = PlayerPrefs.HasKey(pref) ? PlayerPrefs.GetInt(pref) : -1;
+        int startPosition = PlayerPrefs.HasKey(pref) ? PlayerPrefs.GetInt(pref) : -1;
 
         if (CheckStartPosEvent != null)
         {
-            CheckStartPosEvent(num, SetPosition);
+            CheckStartPosEvent(startPosition, SetPosition);
         }
     }
 

@@ -118,26 +118,26 @@ public static class StaticData
 
     public static int MaxUsedItem()
     {
-        int num = 0;
+        int lastIndex = 0;
         for (byte i = 0; i < ItemUsed.Length; i++ )
         {
             if (ItemUsed[i])
-                num = i;
+                lastIndex = i;
 
         }
-        return num;
+        return lastIndex;
     }
 
     public static int MaxInUseItem()
     {
-        int num = 0;
+        int lastIndex = 0;
         for (int i = 0; i < ItemInUse.Length; i++)
         {
             if (ItemInUse[i])
-                num = i;
+                lastIndex = i;
 
         }
-        return num;
+        return lastIndex;
     }
 
     public static bool CheckItemInUse(_ItemNames name)

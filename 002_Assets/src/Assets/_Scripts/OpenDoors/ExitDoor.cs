@@ -114,13 +114,13 @@ public class ExitDoor : MonoBehaviour
 
     void SetNextLevelCameraPosition()
     {
-        int num = 0;
+        int cameraPosition = 0;
         if (NextSceneCameraPosition != 0)
-            num = NextSceneCameraPosition;
+            cameraPosition = NextSceneCameraPosition;
         else
-            num = -1;
+            cameraPosition = -1;
         
-        PlayerPrefs.SetInt(PrefNames.Yacht_CameraPosition.ToString(), num);
+        PlayerPrefs.SetInt(PrefNames.Yacht_CameraPosition.ToString(), cameraPosition);
     }
 
     void SetNextSceneNumber()
