@@ -40,7 +40,7 @@ public class QuickMessage : MonoBehaviour
             dialogBG.GetComponent<UISprite>().width = (int)@params["Width"];
         if (@params["Height"] != null && dialogBG != null)
             dialogBG.GetComponent<UISprite>().height = (int)@params["Height"];
-        float dialogBGHeight = ((UISprite)dialogBG.GetComponent(typeof(UISprite))).height;
+        float dialogBGHeight = dialogBG.GetComponent<UISprite>().height;
         if (@params["Duration"] != null)
             showDuration = (float)@params["Duration"];
         else

@@ -13,8 +13,8 @@ public class RequesterComingSoon : MonoBehaviour
         this.requesterGO.SetActive(true);
         this.page1.SetActive(true);
         this.page2.SetActive(true);
-        ((UIPanel)this.page1.GetComponent(typeof(UIPanel))).alpha = 1f;
-        ((UIPanel)this.page2.GetComponent(typeof(UIPanel))).alpha = 0f;
+        this.page1.GetComponent<UIPanel>().alpha = 1f;
+        this.page2.GetComponent<UIPanel>().alpha = 0f;
         this.page2.SetActive(false);
         gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
         iTween.ScaleTo(gameObject, new Hashtable() { { "scale", Vector3.one }, { "time", 0.6f }, { "islocal", true }, { "easetype", "easeOutBack" } });
@@ -56,7 +56,7 @@ public class RequesterComingSoon : MonoBehaviour
 
     public virtual void updateValue(float val)
     {
-        ((UIPanel)this.activePanel.GetComponent(typeof(UIPanel))).alpha = val;
+        this.activePanel.GetComponent<UIPanel>().alpha = val;
     }
 
     public GameObject requesterGO;

@@ -34,7 +34,7 @@ public class RequesterInfo_OK : MonoBehaviour
             dialogBG.GetComponent<UISprite>().height = (int)@params["Height"];
         if (@params["ScrollHeight"] != null && this.InfoPart != null)
         {
-            UILabel infoPartLabel = ((UILabel)this.InfoPart.GetComponent(typeof(UILabel)));
+            UILabel infoPartLabel = this.InfoPart.GetComponent<UILabel>();
             if (infoPartLabel != null)
             {
                 infoPartLabel.height = (int)@params["ScrollHeight"];
