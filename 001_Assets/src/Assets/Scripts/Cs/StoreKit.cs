@@ -96,8 +96,8 @@ public class StoreKit : UnityEngine.MonoBehaviour
 
     public virtual void setProductLabels(System.Collections.Hashtable ht)
     {
-        float yachtPrice = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(ht["yachtPrice"]);
-        float promoPrice = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(ht["yachtPromoPrice"]);
+        float yachtPrice = System.Convert.ToSingle(ht["yachtPrice"]);
+        float promoPrice = System.Convert.ToSingle(ht["yachtPromoPrice"]);
         bool showPromo = false;
         if (!(yachtPrice <= 0) && !(promoPrice <= 0) && !((yachtPrice * 10) / (promoPrice * 10) <= 1.2f))
         {
