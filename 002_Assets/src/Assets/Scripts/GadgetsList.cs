@@ -302,11 +302,11 @@ public class GadgetsList : MonoBehaviour {
 			V.y -= 100;
 			Gadget[ID+1].Gadget.position = V;
 		}
-			
-			if(Gadget[ID].HasSound)
-			{
-				Gadget[ID].GadgetSound.Play();
-			}
+		
+		if(Gadget[ID].HasSound)
+		{
+			Gadget[ID].GadgetSound.Play();
+		}
 	}
 	
 	
