@@ -4,8 +4,8 @@ public class ComingSoon : MonoBehaviour
 {
     public virtual void comingSoonButton()
     {
-        string text = "http://dormeza.us9.list-manage1.com/subscribe?u=YOUR_MAILCHIMP_USER_ID&id=YOUR_MAILCHIMP_LIST_ID";
-        text += "&PLATFORM=Android";
-        Application.OpenURL(text);
+        string url = "http://dormeza.us9.list-manage1.com/subscribe?u=YOUR_MAILCHIMP_USER_ID&id=YOUR_MAILCHIMP_LIST_ID";
+        url += "&PLATFORM=Android";
+        Application.OpenURL(url);
     }
 }

@@ -54,18 +54,18 @@ public class Hints : MonoBehaviour
 
     public virtual void showHidePurchase(bool show)
     {
-        GameObject gameObject = GameObject.Find("Panel-Purchase");
+        GameObject purchasePanel = GameObject.Find("Panel-Purchase");
         if (show)
         {
-            Vector3 vector = gameObject.transform.localPosition;
-            vector.y = 0;
-            gameObject.transform.localPosition = vector;
+            Vector3 localPosition = purchasePanel.transform.localPosition;
+            localPosition.y = 0;
+            purchasePanel.transform.localPosition = localPosition;
             setFingerGestures(false);
             return;
         }
-        Vector3 vector2 = gameObject.transform.localPosition;
-        vector2.y = -5000;
-        gameObject.transform.localPosition = vector2;
+        Vector3 localPosition2 = purchasePanel.transform.localPosition;
+        localPosition2.y = -5000;
+        purchasePanel.transform.localPosition = localPosition2;
         setFingerGestures(true);
     }
 
@@ -89,10 +89,10 @@ public class Hints : MonoBehaviour
     public virtual void updateHints(int hintsPurchased)
     {
         addHints(hintsPurchased);
-        GameObject gameObject = GameObject.Find("GleyAdsController");
-        if (gameObject != null)
+        GameObject adsController = GameObject.Find("GleyAdsController");
+        if (adsController != null)
         {
-            gameObject.SendMessage("disableAds");
+            adsController.SendMessage("disableAds");
         }
         showHintsRequester();
     }

@@ -40,10 +40,10 @@ public class HintsAndPurchaseHandler : MonoBehaviour
     public virtual void doAction(string action)
     {
         Debug.Log("Button Action=" + action);
-        GameObject gameObject = GameObject.Find("Hints");
-        if (gameObject != null)
+        GameObject hints = GameObject.Find("Hints");
+        if (hints != null)
         {
-            gameObject.SendMessage(action);
+            hints.SendMessage(action);
         }
     }
 }
