@@ -50,7 +50,7 @@ public class QuickMessage : MonoBehaviour
         this.startY = 0;
         this.endX = 0;
         this.endY = 0;
-        float lScreenSize = NGUITools.screenSize.y * ((UIRoot)FindObjectOfType(typeof(UIRoot))).pixelSizeAdjustment;
+        float lScreenSize = NGUITools.screenSize.y * FindObjectOfType<UIRoot>().pixelSizeAdjustment;
         if (@params["Placement"] != null)
         {
             placement = (string)@params["Placement"];
@@ -105,7 +105,4 @@ public class QuickMessage : MonoBehaviour
     private float showTimer;
     private float showDuration;
     public AudioClip messageSnd;
-
-    public virtual void Main()
-    { }
 }

@@ -165,7 +165,4 @@ public class RequesterCode : MonoBehaviour
     public UILabel headerText;
     public UILabel codeText;
     public UISprite codeBG;
-
-    public virtual void Main()
-    { }
 }

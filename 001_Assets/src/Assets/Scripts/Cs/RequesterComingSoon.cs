@@ -64,7 +64,4 @@ public class RequesterComingSoon : MonoBehaviour
     public GameObject page2;
     private GameObject activePanel;
     private bool submitted;
-
-    public virtual void Main()
-    { }
 }

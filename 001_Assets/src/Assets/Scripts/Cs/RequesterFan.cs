@@ -23,7 +23,4 @@ public class RequesterFan : MonoBehaviour
     }
 
     public GameObject requesterGO;
-
-    public virtual void Main()
-    { }
 }

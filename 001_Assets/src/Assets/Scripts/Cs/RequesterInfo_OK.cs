@@ -72,7 +72,4 @@ public class RequesterInfo_OK : MonoBehaviour
     public GameObject blackBG;
     public GameObject InfoPart;
     public UIScrollBar scollBar;
-
-    public virtual void Main()
-    { }
 }

@@ -115,7 +115,4 @@ public class StoreKit : UnityEngine.MonoBehaviour
         if (gameFunctions != null)
             gameFunctions.SendMessage("setPriceLabels");
     }
-
-    public virtual void Main()
-    { }
 }

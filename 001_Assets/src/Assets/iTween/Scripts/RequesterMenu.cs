@@ -58,7 +58,7 @@ public class RequesterMenu : MonoBehaviour
 		for(i = 0; i < menuItems.Length; i++) {
 			menuNames[i] = menuItems[i];
 			menuGO[i].SetActive(true);
-			(menuGO[i].GetComponentInChildren(typeof(UILabel)) as UILabel).text = menuItems[i];
+			menuGO[i].GetComponentInChildren<UILabel>().text = menuItems[i];
 		}
 		
 		GameObject sdkObj = GameObject.Find("RequesterMenu/Sprite-BG");
