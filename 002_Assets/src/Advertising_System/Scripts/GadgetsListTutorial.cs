@@ -136,8 +136,7 @@ public class GadgetsListTutorial : MonoBehaviour
 		else
 		if(Gadget[ID].Event_Gadget.tag!="Code")
 		{
-			Animation	A=Gadget[ID].GadgetAnimation;
-			A.Play();
+			Gadget[ID].GadgetAnimation.Play();
 		}
 		if(Gadget[ID].HasSound)
 			Gadget[ID].GadgetSound.Play();

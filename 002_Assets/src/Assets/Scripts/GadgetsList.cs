@@ -201,27 +201,27 @@ public class GadgetsList : MonoBehaviour {
 	
 	public void SwitchEventPos()
 	{
-		int T = Menu.SwitchNumber;
+		int number = Menu.SwitchNumber;
 		
-		if(!Switches[T].SwitchOnOF)
+		if(!Switches[number].SwitchOnOF)
 		{
-			Vector3 Q = Switches[T].SwitchAfterEvent.position;
-			Q.y -= 100;
-			Switches[T].SwitchAfterEvent.position = Q;
+			Vector3 pos = Switches[number].SwitchAfterEvent.position;
+			pos.y -= 100;
+			Switches[number].SwitchAfterEvent.position = pos;
 			
-			Q = Switches[T].SwitchEvent.position;
-			Q.y += 100;
-			Switches[T].SwitchEvent.position = Q;
+			pos = Switches[number].SwitchEvent.position;
+			pos.y += 100;
+			Switches[number].SwitchEvent.position = pos;
 		}
 		else
 		{
-			Vector3 Q1 = Switches[T].SwitchAfterEvent.position;
-			Q1.y += 100;
-			Switches[T].SwitchAfterEvent.position = Q1;
+			Vector3 pos = Switches[number].SwitchAfterEvent.position;
+			pos.y += 100;
+			Switches[number].SwitchAfterEvent.position = pos;
 			
-			Q1 = Switches[T].SwitchEvent.position;
-			Q1.y -= 100;
-			Switches[T].SwitchEvent.position = Q1;
+			pos = Switches[number].SwitchEvent.position;
+			pos.y -= 100;
+			Switches[number].SwitchEvent.position = pos;
 		}
 	}
 	
@@ -479,17 +479,16 @@ public class GadgetsList : MonoBehaviour {
 			
 			if(Gadget[ID].Event_Gadget.tag == "Code")
 			{
-				Vector3 V3 = Gadget[ID].Event_Gadget.position;
-			V3.y += 100;
-			Gadget[ID].Event_Gadget.position = V3;
+				V = Gadget[ID].Event_Gadget.position;
+			V.y += 100;
+			Gadget[ID].Event_Gadget.position = V;
 			}
 		}
 		else
 		{
 			if(Gadget[ID].Event_Gadget.tag != "Code")
 			{
-			Animation Anim = Gadget[ID].GadgetAnimation;
-			Anim.Play();
+			Gadget[ID].GadgetAnimation.Play();
 			}
 		}
 		
@@ -573,13 +572,13 @@ public class GadgetsList : MonoBehaviour {
 	void NewLevel()
 	{
 		Debug.Log("NEW-LERVL");
-		int i = SceneManager.GetActiveScene().buildIndex;
-		if(i!=20 && i!=13)
+		int level = SceneManager.GetActiveScene().buildIndex;
+		if(level!=20 && level!=13)
 		{	try
 			{
 				GameObject.Find("GleyAdsController").SendMessage("showInterstitial");
 			}catch{}
-			SceneManager.LoadScene(i+1);
+			SceneManager.LoadScene(level+1);
 		}
 		else
 		{
@@ -602,12 +601,12 @@ public class GadgetsList : MonoBehaviour {
 		Menu.BackButton.gameObject.SetActive(false);
 		
 		PauseButton.gameObject.SetActive(false);
-		string p1 = CodeText[num].text;
-		int t1 = System.Convert.ToInt32(p1);
-		t1++;
-		if(t1==10)t1=0;
-		p1 = System.Convert.ToString(t1);
-		CodeText[num].text = p1;
+		string digitText = CodeText[num].text;
+		int digit = System.Convert.ToInt32(digitText);
+		digit++;
+		if(digit==10)digit=0;
+		digitText = System.Convert.ToString(digit);
+		CodeText[num].text = digitText;
 		CodeClickAudio.Play();
 		
 		if(CodeNumber == CodeText[0].text+CodeText[1].text+CodeText[2].text)

@@ -116,8 +116,7 @@ public GameObject	CongratulationScreen;
 			char[] stateChars = states.ToCharArray();
 			for( int j=0;j<stateChars.Length;j++)
 			{				
-				string temp=stateChars[j].ToString();
-				int.TryParse(temp, out PlayerPrefsSwitches[j]);
+				int.TryParse(stateChars[j].ToString(), out PlayerPrefsSwitches[j]);
 				
 			}
 			for(int i=0;i<PlayerPrefsSwitches.Length;i++)
@@ -178,8 +177,7 @@ public GameObject	CongratulationScreen;
 					else
 					if(i!=2)
 					{
-						Animation	A=Gadget[i].GadgetAnimation;
-						A.Play();
+						Gadget[i].GadgetAnimation.Play();
 					}
 				}
 			
@@ -211,8 +209,7 @@ public GameObject	CongratulationScreen;
 				else
 				if(gadgetNumber!=2)
 				{
-					Animation	A=Gadget[gadgetNumber].GadgetAnimation;
-					A.Play();
+					Gadget[gadgetNumber].GadgetAnimation.Play();
 				}				
 				Gadget[gadgetNumber].GadgetUsed=true;
 				
@@ -542,8 +539,7 @@ public GameObject	CongratulationScreen;
 		else
 		if(Gadget[ID].Event_Gadget.tag!="Code")
 		{
-			Animation	A=Gadget[ID].GadgetAnimation;
-			A.Play();
+			Gadget[ID].GadgetAnimation.Play();
 		}
 		if(Gadget[ID].HasSound)
 			Gadget[ID].GadgetSound.Play();
