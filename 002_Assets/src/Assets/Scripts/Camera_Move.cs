@@ -106,17 +106,17 @@ public class Camera_Move : MonoBehaviour {
 		
 		if(ScalingCamera && !CameraChangingPosition && !P_Menu.SetPause && !P_Menu.SetTitan)
 		{
-			MainCamera.rotation = Quaternion.Lerp(MainCamera.rotation, ScalePlane.transform.rotation, Time.deltaTime * 5);
-			MainCamera.position = Vector3.Lerp(MainCamera.position, ScalePlane.transform.position, Time.deltaTime * 5);
+			MainCamera.rotation = Quaternion.Lerp(MainCamera.rotation, ScalePlane.rotation, Time.deltaTime * 5);
+			MainCamera.position = Vector3.Lerp(MainCamera.position, ScalePlane.position, Time.deltaTime * 5);
 			MovingCamera=false;
 			UscalingCamera=false;
 			
-			if(Vector3.Distance(MainCamera.position,ScalePlane.transform.position)<0.5f)
+			if(Vector3.Distance(MainCamera.position,ScalePlane.position)<0.5f)
 			{
 				P_Menu.Scaling=true;
 				P_Menu.HintButton.SetActive(false);
 			}
-			if(Vector3.Distance(MainCamera.position,ScalePlane.transform.position)<0.1f && Quaternion.Angle(MainCamera.rotation,ScalePlane.transform.rotation)<0.1f)
+			if(Vector3.Distance(MainCamera.position,ScalePlane.position)<0.1f && Quaternion.Angle(MainCamera.rotation,ScalePlane.rotation)<0.1f)
 			{
 				ScalingCamera=false;
 				

@@ -124,7 +124,7 @@ public class PMenuTutorial : MonoBehaviour
 
             else if (e.Selection.name == "BackButton")
             {
-                Vector3 butt = BackButton.transform.position;
+                Vector3 butt = BackButton.position;
                 butt.z -= 0.5f;
                 PauseActiveButton.transform.position = butt;
                 PauseActiveButton.SetActive(true);
@@ -135,7 +135,7 @@ public class PMenuTutorial : MonoBehaviour
                 Vector3 butt = e.Selection.transform.position;
                 butt.y -= 0.5f;
                 ActiveButton.transform.position = butt;
-                ActiveButton.gameObject.SetActive(true);
+                ActiveButton.SetActive(true);
             }
         }
     }
@@ -246,8 +246,8 @@ public class PMenuTutorial : MonoBehaviour
                         break;
 
                     case "ResumeButton":
-                        PauseObject.gameObject.SetActive(false);
-                        PauseButton.gameObject.SetActive(true);
+                        PauseObject.SetActive(false);
+                        PauseButton.SetActive(true);
                         SetPause = false;
                         Cam.MovingCamera = true;
                         break;
@@ -280,7 +280,7 @@ public class PMenuTutorial : MonoBehaviour
     private void Pause()
     {
         PauseButton.SetActive(false);
-        PauseObject.gameObject.SetActive(true);
+        PauseObject.SetActive(true);
         SetPause = true;
     }
 }

@@ -362,39 +362,39 @@ using UnityEngine.SceneManagement;
             else if(e.Selection.name == "PauseButton")
             {
                 GUIPressed = true;
-                Vector3 PausePos = PauseButton.transform.position;
-                PausePos.z -= 0.5f;
-                PauseActiveButton.transform.position = PausePos;
+                Vector3 pressedPos = PauseButton.transform.position;
+                pressedPos.z -= 0.5f;
+                PauseActiveButton.transform.position = pressedPos;
                 PauseActiveButton.SetActive(true);
             }
 	        else if (e.Selection.name == "BackButton")
 	        {
 	            GUIPressed = true;
-                Vector3 PausePos = BackButton.transform.position;
-                PausePos.z -= 0.5f;
-                PauseActiveButton.transform.position = PausePos;
+                Vector3 pressedPos = BackButton.position;
+                pressedPos.z -= 0.5f;
+                PauseActiveButton.transform.position = pressedPos;
                 PauseActiveButton.SetActive(true);
 	        }
 			else if (e.Selection.name == "HintButton")
 	        {
 	            GUIPressed = true;
-                Vector3 PausePos = HintButton.transform.position;
-                PausePos.z -= 0.5f;
-                PauseActiveButton.transform.position = PausePos;
+                Vector3 pressedPos = HintButton.transform.position;
+                pressedPos.z -= 0.5f;
+                PauseActiveButton.transform.position = pressedPos;
                 PauseActiveButton.SetActive(true);
 			}
 			else if(e.Selection.tag == "PauseButtons")
 	        {
-				Vector3 PausePos = e.Selection.transform.position;
-                PausePos.z -= 0.5f;
-                ActiveButton.transform.position = PausePos;
-                ActiveButton.gameObject.SetActive(true);
+				Vector3 pressedPos = e.Selection.transform.position;
+                pressedPos.z -= 0.5f;
+                ActiveButton.transform.position = pressedPos;
+                ActiveButton.SetActive(true);
 			}
             else if (e.Selection.tag == "Numbers")
             {
-                Vector3 PausePos = e.Selection.transform.position;
-                PausePos.z += 0.5f;
-                GList.TitaniumActive.transform.position = PausePos;
+                Vector3 pressedPos = e.Selection.transform.position;
+                pressedPos.z += 0.5f;
+                GList.TitaniumActive.transform.position = pressedPos;
                 GList.TitaniumActive.SetActive(true);
             }
 		}
@@ -998,7 +998,7 @@ using UnityEngine.SceneManagement;
             }
         }
         PauseButton.SetActive(false);
-		PauseObject.gameObject.SetActive(true);
+		PauseObject.SetActive(true);
 		HintButton.SetActive(false);
 		SetPause = true;
 

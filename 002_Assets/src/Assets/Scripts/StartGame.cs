@@ -71,12 +71,12 @@ public class StartGame : MonoBehaviour
 		Delta_Y = (ScreenHeight - ButtonHiehgt * 5f) / 6f;
 		if (PlayerPrefs.HasKey ("Prison") || LastLevel == 20 || LastLevel == 14) {
 			if (!PlayerPrefs.HasKey ("PrisonIsNotNew")) {
-				NewCornerPrison1.gameObject.SetActive (true);
+				NewCornerPrison1.SetActive (true);
 			} else {
-				NewCornerPrison1.gameObject.SetActive(false);
+				NewCornerPrison1.SetActive(false);
 			}
 		} else {
-			NewCornerPrison1.gameObject.SetActive (false);
+			NewCornerPrison1.SetActive (false);
 		}
 
 		GameObject.Find ("Panel-MainMenuYachtAds").SendMessage ("showMMAd", SendMessageOptions.DontRequireReceiver);
@@ -90,12 +90,12 @@ public class StartGame : MonoBehaviour
 		LevelSelectFon.SetActive (false);
 		if (PlayerPrefs.HasKey ("Prison") || LastLevel == 20 || LastLevel == 14) {
 			if (!PlayerPrefs.HasKey ("PrisonIsNotNew")) {
-				NewCornerPrison1.gameObject.SetActive (true);
+				NewCornerPrison1.SetActive (true);
 			} else {
-				NewCornerPrison1.gameObject.SetActive(false);
+				NewCornerPrison1.SetActive(false);
 			}
 		} else {
-			NewCornerPrison1.gameObject.SetActive (false);
+			NewCornerPrison1.SetActive (false);
 		}
 		GameObject.Find ("Panel-Social").SendMessage ("showHideSocial", true, SendMessageOptions.DontRequireReceiver);
 		GameObject.Find ("Panel-MainMenuYachtAds").SendMessage ("showMMAd", SendMessageOptions.DontRequireReceiver);
@@ -122,9 +122,9 @@ public class StartGame : MonoBehaviour
 				if(!BreackLevels)
 				{
 					Buttons[i] = Instantiate (LevelButtonPrefab, Vector3.zero, Quaternion.identity) as Transform;
-					Transform ButtonText1 = Buttons [i].FindChild ("Text");
-					TextMesh myButtonText1 = ButtonText1.GetComponent<TextMesh> ();
-					myButtonText1.text = (i + 1).ToString ();
+					Transform buttonText = Buttons [i].FindChild ("Text");
+					TextMesh buttonTextMesh = buttonText.GetComponent<TextMesh> ();
+					buttonTextMesh.text = (i + 1).ToString ();
 				}
 				else if(BreackLevels && i == 2)
 				{
@@ -133,17 +133,17 @@ public class StartGame : MonoBehaviour
 				else
 				{
 					Buttons[i] = Instantiate (LevelButtonPrefab, Vector3.zero, Quaternion.identity) as Transform;
-					Transform ButtonText1 = Buttons [i].FindChild ("Text");
-					TextMesh myButtonText1 = ButtonText1.GetComponent<TextMesh> ();
-					myButtonText1.text = (i + 1).ToString ();
+					Transform buttonText = Buttons [i].FindChild ("Text");
+					TextMesh buttonTextMesh = buttonText.GetComponent<TextMesh> ();
+					buttonTextMesh.text = (i + 1).ToString ();
 				}
 			} else if (BonusLevel == 0) {
 				Buttons[i] = Instantiate (LockLevelButtonPrefab, Vector3.zero, Quaternion.identity) as Transform;
 			} else if ((BonusLevel - 13) == i && Horror) {
 				Buttons[i] = Instantiate (LevelButtonPrefab, Vector3.zero, Quaternion.identity) as Transform;
-				Transform ButtonText1 = Buttons [i].FindChild ("Text");
-				TextMesh myButtonText1 = ButtonText1.GetComponent<TextMesh> ();
-				myButtonText1.text = (i + 1).ToString ();
+				Transform buttonText = Buttons [i].FindChild ("Text");
+				TextMesh buttonTextMesh = buttonText.GetComponent<TextMesh> ();
+				buttonTextMesh.text = (i + 1).ToString ();
 
 			} else {
 				Buttons[i] = Instantiate (LockLevelButtonPrefab, Vector3.zero, Quaternion.identity) as Transform;

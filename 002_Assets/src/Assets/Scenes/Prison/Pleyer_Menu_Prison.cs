@@ -332,7 +332,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
           Vector3 temp = e.Selection.transform.position;
           temp.z -= 0.5f;
           ActiveButton.transform.position = temp;
-          ActiveButton.gameObject.SetActive(true);
+          ActiveButton.SetActive(true);
         }
         else
         if (e.Selection.tag == "Numbers")
@@ -484,13 +484,13 @@ public class Pleyer_Menu_Prison : MonoBehaviour
         }
         if (_name == "HintButton")
         {
-          string sendINt = "" + Gadget_Number;
+          string hintParam = "" + Gadget_Number;
           Debug.Log("Gadget_Number" + Gadget_Number);
           if (GList.Gadget[Gadget_Number].GadgetUsed)
-            sendINt += "1";
+            hintParam += "1";
           else
-            sendINt += "0";
-          GameObject.Find("Hints").SendMessage("helperClicked", sendINt);
+            hintParam += "0";
+          GameObject.Find("Hints").SendMessage("helperClicked", hintParam);
         }
 
       }
@@ -545,13 +545,13 @@ public class Pleyer_Menu_Prison : MonoBehaviour
   }
   public void helperClickedPrison()
   {
-    string sendINt = "" + Gadget_Number;
+    string hintParam = "" + Gadget_Number;
     Debug.Log("Gadget_Number" + Gadget_Number);
     if (GList.Gadget[Gadget_Number].GadgetUsed)
-      sendINt += "1";
+      hintParam += "1";
     else
-      sendINt += "0";
-    GameObject.Find("Hints").SendMessage("helperClicked", sendINt);
+      hintParam += "0";
+    GameObject.Find("Hints").SendMessage("helperClicked", hintParam);
   }
 
   void ShowMap()
@@ -560,12 +560,10 @@ public class Pleyer_Menu_Prison : MonoBehaviour
       BackButton.gameObject.SetActive(false);
     HintButton.SetActive(false);
     Map.SetActive(true);
-    Vector3 temp;
     Vector3 arrowAngles = new Vector3(0, 0, 0);
     Quaternion currentrot;
-    temp = MapPlayerPositions[arownumber].transform.position;
     currentrot = GList.MCamera.rotation;
-    MapArrow.transform.position = temp;
+    MapArrow.transform.position = MapPlayerPositions[arownumber].transform.position;
     arrowAngles.y = currentrot.eulerAngles.y;
     currentrot.eulerAngles = arrowAngles;
     MapArrow.transform.localRotation = currentrot;
@@ -649,7 +647,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
     if (MapCodeBar.activeSelf == true)
       MapCodeBar.SetActive(false);
     if (MapPassword.activeSelf == true)
-      MapPassword.gameObject.SetActive(false);
+      MapPassword.SetActive(false);
     Map.SetActive(false);
     SetPause = false;
     Cam.MovingCamera = true;
@@ -814,7 +812,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
       if (GList.TitaniumMenu.activeSelf == true)
         GList.TitaniumMenu.SetActive(false);
     PauseButton.SetActive(false);
-    PauseObject.gameObject.SetActive(true);
+    PauseObject.SetActive(true);
     HintButton.SetActive(false);
     SetPause = true;
     if (SetTitan == true)
