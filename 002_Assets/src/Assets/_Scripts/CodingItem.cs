@@ -81,8 +81,8 @@ public class CodingItem : MonoBehaviour
 
         if (CodeIcon != null)
         {
-          _ItemNames name =  CodeIcon.GetComponent<CheckMenuPrefs>().MyName;
-            StaticData.SetUsed(name);
+          _ItemNames itemName =  CodeIcon.GetComponent<CheckMenuPrefs>().MyName;
+            StaticData.SetUsed(itemName);
         }
 
 
@@ -131,8 +131,8 @@ public class CodingItem : MonoBehaviour
                     SendMessageToYanger(opened);
                     if (MyInsideObject != null)
                     {
-                        _ItemNames name = MyInsideObject.GetComponent<TakeItem>().MyName;
-                            if(!StaticData.CheckItemUsed(name)&&!StaticData.CheckItemInUse(name))
+                        _ItemNames itemName = MyInsideObject.GetComponent<TakeItem>().MyName;
+                            if(!StaticData.CheckItemUsed(itemName)&&!StaticData.CheckItemInUse(itemName))
                             {
                                 MyInsideObject.SetActive(true);
                             }

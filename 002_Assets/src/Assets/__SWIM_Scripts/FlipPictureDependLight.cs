@@ -17,16 +17,16 @@ public class FlipPictureDependLight : MonoBehaviour
 	}
 		
 
-	void ChangeImage(bool close, bool fast, string name)
+	void ChangeImage(bool close, bool fast, string senderName)
 	{
-		if (name == "CurtainsSecondObj") 
+		if (senderName == "CurtainsSecondObj") 
 		{
 			ImageSimple.SetActive (!close);
 			ImageWithNumbers.SetActive (close);
 
 			SecondOpen = !close; 
 		} 
-		else if (name == "CurtainsFirstObj" && !SecondOpen) 
+		else if (senderName == "CurtainsFirstObj" && !SecondOpen) 
 		{
 			ImageSimple.SetActive (false);
 			ImageWithNumbers.SetActive (true);			

@@ -229,8 +229,8 @@ public class ExitDoor : MonoBehaviour
 
     void OnOpen(GameObject obj)
     {
-        _ItemNames name = obj.GetComponent<CheckMenuPrefs>().MyName;
-        StaticData.SetUsed(name);
+        _ItemNames itemName = obj.GetComponent<CheckMenuPrefs>().MyName;
+        StaticData.SetUsed(itemName);
 
         if (UnlockingWithMultiplyTtems)
         {

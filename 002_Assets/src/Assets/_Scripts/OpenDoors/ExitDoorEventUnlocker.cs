@@ -25,9 +25,9 @@ public class ExitDoorEventUnlocker : MonoBehaviour {
         OpenItemMoveWithEvent.OpenItemEvent -= OpenItemWithEventOnOpenEvent;
     }
 
-    void OpenItemWithEventOnOpenEvent(bool onoff, bool fast, string name)
+    void OpenItemWithEventOnOpenEvent(bool onoff, bool fast, string senderName)
     {
-        if (name == "Box1CrewBath"|| name=="Bin"||name == "Bag")
+        if (senderName == "Box1CrewBath"|| senderName=="Bin"||senderName == "Bag")
             return;
 
         GetComponent<ExitDoor>().UNLOCKED = true;
