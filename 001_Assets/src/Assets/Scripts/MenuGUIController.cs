@@ -220,10 +220,10 @@ public class MenuGUIController : MonoBehaviour
         }
     }
 
-    public virtual void loadLevel(string name)
+    public virtual void loadLevel(string sceneName)
     {
         this.exitMenus();
-        SceneManager.LoadScene(name);
+        SceneManager.LoadScene(sceneName);
     }
 
     public virtual void loadLevelNum(int num)

@@ -43,14 +43,14 @@ public class RequesterInfoOK : MonoBehaviour
 			blackBG.SetActive(false);	
 		}
 		
-		GameObject sdkObj = GameObject.Find("RequesterInfoOK/Sprite-BG");
+		GameObject dialogBG = GameObject.Find("RequesterInfoOK/Sprite-BG");
 		
-		if(@params["Width"] != null && sdkObj != null) {
-			sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
+		if(@params["Width"] != null && dialogBG != null) {
+			dialogBG.GetComponent<UISprite>().width = (int)@params["Width"];
 		}
 		
-		if(@params["Height"] != null && sdkObj != null) {
-			sdkObj.GetComponent<UISprite>().height = (int)@params["Height"];
+		if(@params["Height"] != null && dialogBG != null) {
+			dialogBG.GetComponent<UISprite>().height = (int)@params["Height"];
 		}
 		
 		gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);

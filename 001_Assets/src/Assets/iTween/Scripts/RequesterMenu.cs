@@ -61,16 +61,16 @@ public class RequesterMenu : MonoBehaviour
 			menuGO[i].GetComponentInChildren<UILabel>().text = menuItems[i];
 		}
 		
-		GameObject sdkObj = GameObject.Find("RequesterMenu/Sprite-BG");
+		GameObject dialogBG = GameObject.Find("RequesterMenu/Sprite-BG");
 		
-		if(@params["Width"] != null && sdkObj != null) {
-			sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
+		if(@params["Width"] != null && dialogBG != null) {
+			dialogBG.GetComponent<UISprite>().width = (int)@params["Width"];
 		}
 		
 		int sprH = 200 + (60 * (menuItems.Length - 2));
 		
-		if(sdkObj != null) {
-			sdkObj.GetComponent<UISprite>().height = sprH;
+		if(dialogBG != null) {
+			dialogBG.GetComponent<UISprite>().height = sprH;
 		}
 		
 		gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);

@@ -28,16 +28,16 @@ public class RequesterShare : MonoBehaviour
 
         infoText.text = (string)@params["Info"];
 
-        GameObject sdkObj = GameObject.Find("RequesterShare/Sprite-BG");
+        GameObject dialogBG = GameObject.Find("RequesterShare/Sprite-BG");
 
-        if (@params["Width"] != null && sdkObj != null)
+        if (@params["Width"] != null && dialogBG != null)
         {
-            sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
+            dialogBG.GetComponent<UISprite>().width = (int)@params["Width"];
         }
 
-        if (@params["Height"] != null && sdkObj != null)
+        if (@params["Height"] != null && dialogBG != null)
         {
-            sdkObj.GetComponent<UISprite>().height = (int)@params["Height"];
+            dialogBG.GetComponent<UISprite>().height = (int)@params["Height"];
         }
 
         bool hasNativeShare = true;

@@ -56,16 +56,16 @@ public class RequesterTimer : MonoBehaviour
             blackBG.SetActive(false);
         }
 
-        GameObject sdkObj = GameObject.Find("RequesterTimer/Sprite-BG");
+        GameObject dialogBG = GameObject.Find("RequesterTimer/Sprite-BG");
 
-        if (@params["Width"] != null && sdkObj != null)
+        if (@params["Width"] != null && dialogBG != null)
         {
-            sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
+            dialogBG.GetComponent<UISprite>().width = (int)@params["Width"];
         }
 
-        if (@params["Height"] != null && sdkObj != null)
+        if (@params["Height"] != null && dialogBG != null)
         {
-            sdkObj.GetComponent<UISprite>().height = (int)@params["Height"];
+            dialogBG.GetComponent<UISprite>().height = (int)@params["Height"];
         }
 
         gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);

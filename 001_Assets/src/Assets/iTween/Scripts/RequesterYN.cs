@@ -33,14 +33,14 @@ public class RequesterYN : MonoBehaviour
 		
 		requesterGO.SetActive(true);
 		
-		GameObject sdkObj = GameObject.Find("RequesterYesNo/Sprite-BG");
+		GameObject dialogBG = GameObject.Find("RequesterYesNo/Sprite-BG");
 		
-		if(@params["Width"] != null && sdkObj != null) {
-			sdkObj.GetComponent<UISprite>().width = (int)@params["Width"];
+		if(@params["Width"] != null && dialogBG != null) {
+			dialogBG.GetComponent<UISprite>().width = (int)@params["Width"];
 		}
 		
-		if(@params["Height"] != null && sdkObj != null) {
-			sdkObj.GetComponent<UISprite>().height = (int)@params["Height"];
+		if(@params["Height"] != null && dialogBG != null) {
+			dialogBG.GetComponent<UISprite>().height = (int)@params["Height"];
 		}
 		
 		if(@params["BG"] != null) {
