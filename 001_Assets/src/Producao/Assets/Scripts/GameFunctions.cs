@@ -64,18 +64,17 @@ public class GameFunctions : MonoBehaviour
 			priceLabel = prices.GetComponent<YachtAd>().promoPrice;
 			priceLabel.text = removeLineBreak(priceYachtPromo);
 		}
-		return;
 	}
 	
 	public virtual string removeLineBreak ( string priceItem  ){
 		int idx = 0;
-		int y = 0;
+		int charCode = 0;
 		string toParse = null;
 		toParse = priceItem;
 		priceItem = string.Empty;
 		for(idx = 0; idx < toParse.Length; idx++){
-			y = toParse[idx];
-			if(y == 160){
+			charCode = toParse[idx];
+			if(charCode == 160){
 				priceItem = priceItem +  " ";
 				continue;
 			}
@@ -107,7 +106,7 @@ public class GameFunctions : MonoBehaviour
 		//Prison & Yacht
 		var claimedgift = -1;		
 		var boot = -1;
-		var gameNewslevel = -1;
+		var gamenewsShowCount = -1;
 		var h = -1;	// Hints
 
 		//ADC prefs
@@ -135,7 +134,7 @@ public class GameFunctions : MonoBehaviour
 		if(PlayerPrefs.HasKey("boot")) 
 			boot = PlayerPrefs.GetInt("boot");
 		if(PlayerPrefs.HasKey("gamenewsshow")) 
-			gameNewslevel = PlayerPrefs.GetInt("gamenewsshow");	
+			gamenewsShowCount = PlayerPrefs.GetInt("gamenewsshow");	
 		if(PlayerPrefs.HasKey("h")) 
 			h = PlayerPrefs.GetInt("h");	
 		
@@ -159,14 +158,12 @@ public class GameFunctions : MonoBehaviour
 			PlayerPrefs.SetInt("NotifyGift",claimedgift);	
 		if(boot>-1)
 			PlayerPrefs.SetInt("boot",boot);
-		if(gameNewslevel>-1)
-			PlayerPrefs.SetInt("gamenewsshow",gameNewslevel);
+		if(gamenewsShowCount>-1)
+			PlayerPrefs.SetInt("gamenewsshow",gamenewsShowCount);
 		if(h>-1)
 			PlayerPrefs.SetInt("h",h);	
 		
 		PlayerPrefs.Save();
-		
-		return;
 	}
 	
 	public virtual void  registerFlurry ( int lvl  ){

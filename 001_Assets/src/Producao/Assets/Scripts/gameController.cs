@@ -38,8 +38,6 @@ public class gameController : MonoBehaviour
 
 
 		GameObject.Find("Hints").SendMessage("showHideHelper",false);
-
-		return;
 	}
 
 	public virtual void  loadLevel (int lvl){
