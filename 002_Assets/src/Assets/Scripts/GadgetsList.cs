@@ -644,7 +644,7 @@ public class GadgetsList : MonoBehaviour {
 	void CameraMoveToDoor()
 	{
 		Menu.BackButton.gameObject.SetActive(false);
-		Menu.HintButton.gameObject.SetActive(false);
+		Menu.HintButton.SetActive(false);
 		LevelEnding =true;
 	}
 	

@@ -217,7 +217,7 @@ using UnityEngine.SceneManagement;
 					if(gesture.Selection.tag == "SelfOpen")
 					{
 						Gadget_Number = EventGadgetList[gesture.Selection.name] ;
-						if(Cam.ScalePlane.transform.position == GList.Gadget[Gadget_Number].ScaleCameraPlane.transform.position)
+						if(Cam.ScalePlane.position == GList.Gadget[Gadget_Number].ScaleCameraPlane.position)
 						{
                             GList.SelfOpenGadget(Gadget_Number);
 						}
@@ -828,7 +828,7 @@ using UnityEngine.SceneManagement;
                     {
                         if (Gadget_Number == 0)
                         {
-                            if (GList.Gadget[0].Gadget_After_Event.transform.position.y > 99f)
+                            if (GList.Gadget[0].Gadget_After_Event.position.y > 99f)
                             {
                                 HintArowPos = GList.TitaniumLoad.transform.position;
                             }

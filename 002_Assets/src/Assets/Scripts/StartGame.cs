@@ -102,7 +102,7 @@ public class StartGame : MonoBehaviour
 		Debug.Log ("ShowMMAd 1");
 	}
 	
-	private void LevelSelect(int levID)
+	private void LevelSelect(int levelCount)
 	{
 
 
@@ -112,7 +112,7 @@ public class StartGame : MonoBehaviour
 		GameObject.Find ("Panel-Social").SendMessage ("showHideSocial", false, SendMessageOptions.DontRequireReceiver);
 		GameObject.Find ("Panel-MainMenuYachtAds").SendMessage ("hideMMAd", SendMessageOptions.DontRequireReceiver);
 
-		for (int i = 0; i < levID; i++) {
+		for (int i = 0; i < levelCount; i++) {
 			Colums ++;
 			if (Colums > 6) {
 				Rows++;

@@ -45,8 +45,7 @@ public static class StaticData
     public static void EnableHints(bool b)
     {
         HintEnable = b;
-        int i = b ? 1 : 0;
-        PlayerPrefs.SetInt("Yacht_HintEnable", i);
+        PlayerPrefs.SetInt("Yacht_HintEnable", b ? 1 : 0);
     }
 
     public static void SetCameraPos(int num)

@@ -601,7 +601,7 @@ public GameObject	CongratulationScreen;
 	{		
 		PauseButton.gameObject.SetActive(false);
 		Menu.BackButton.gameObject.SetActive(false);
-		Menu.HintButton.gameObject.SetActive(false);
+		Menu.HintButton.SetActive(false);
 		LevelEnding=true;
 	}
 	void Update()

@@ -775,23 +775,23 @@ public class Pleyer_Menu_Prison : MonoBehaviour
     if (GList.Gadget[Gadget_Number].GadgetUsed == false)
     {
       if (FirstGadgetTaken == false)
-        GList.MCamera.transform.LookAt(GList.Gadget[Gadget_Number].Gadget);
+        GList.MCamera.LookAt(GList.Gadget[Gadget_Number].Gadget);
       else
-        GList.MCamera.transform.LookAt(GList.Gadget[Gadget_Number].Event_Gadget);
+        GList.MCamera.LookAt(GList.Gadget[Gadget_Number].Event_Gadget);
     }
     else
     {
       if (Gadget_Number == 11 || Gadget_Number == 13)
-        GList.MCamera.transform.LookAt(GList.Gadget[Gadget_Number].Gadget_After_Event);
+        GList.MCamera.LookAt(GList.Gadget[Gadget_Number].Gadget_After_Event);
       else if (Gadget_Number == 14)
         if (GList.Switches[43].SwitchOnOF == false)
           GList.MCamera.LookAt(GList.Switches[43].Switch);
         else
           GList.MCamera.LookAt(GList.Switches[43].SwitchAfterEvent);
       else
-        GList.MCamera.transform.LookAt(GList.Gadget[Gadget_Number + 1].Gadget);
+        GList.MCamera.LookAt(GList.Gadget[Gadget_Number + 1].Gadget);
       if (Gadget_Number == 14 && PassworBrocken == true)
-        GList.MCamera.transform.LookAt(GList.Gadget[Gadget_Number + 1].Gadget);
+        GList.MCamera.LookAt(GList.Gadget[Gadget_Number + 1].Gadget);
     }
     Cam.Tmp.transform.rotation = GList.MCamera.rotation;
 
