@@ -269,9 +269,9 @@ public class GameNews : MonoBehaviour
 
 		bool wwwTimeout = false;
 		
-        while (!(www.isDone))
+        while (!www.isDone)
         {
-            if (!(string.IsNullOrEmpty(www.error)) || !(Time.realtimeSinceStartup - wwwAdStartTime <= wwwAdTimeoutSec))
+            if (!string.IsNullOrEmpty(www.error) || !(Time.realtimeSinceStartup - wwwAdStartTime <= wwwAdTimeoutSec))
             {
                 if (!(Time.realtimeSinceStartup - wwwAdStartTime <= wwwAdTimeoutSec))
                     wwwTimeout = true;
@@ -281,7 +281,7 @@ public class GameNews : MonoBehaviour
             yield return new WaitForSeconds(0.2f);
 		}
 
-        if (!(string.IsNullOrEmpty(www.error)) || wwwTimeout)
+        if (!string.IsNullOrEmpty(www.error) || wwwTimeout)
         {
             if (wwwTimeout)
                 Debug.Log ("GameNews configFile: www Timeout");
@@ -395,22 +395,22 @@ public class GameNews : MonoBehaviour
 		
 		if (!textureLoaded) {
 			if (gamenewscampaignName != string.Empty) {
-				string url = serverUrl + "" + gamenewscampaignName + ".jpg";
+				string url = serverUrl + gamenewscampaignName + ".jpg";
 				WWW www = new WWW(url);
 				
 				float wwwAdStartTime = Time.realtimeSinceStartup;
 				float wwwAdTimeoutSec = 300;
 				
-				while (!(www.isDone))
+				while (!www.isDone)
 				{
-					if (!(string.IsNullOrEmpty(www.error)) || !(Time.realtimeSinceStartup - wwwAdStartTime <= wwwAdTimeoutSec))
+					if (!string.IsNullOrEmpty(www.error) || !(Time.realtimeSinceStartup - wwwAdStartTime <= wwwAdTimeoutSec))
 					{
 						break;
 					}
 					yield return new WaitForSeconds(0.2f);
 				}
 				
-				if (!(string.IsNullOrEmpty(www.error)) || !www.isDone)
+				if (!string.IsNullOrEmpty(www.error) || !www.isDone)
 				{
                     Debug.Log("GameNews Texture www error: " + www.error);
 					loadContentStatus = "failed";

@@ -135,9 +135,9 @@ public class Hints : MonoBehaviour
         }
         else
         {
-            Vector3 localPosition2 = panelHints.transform.localPosition;
-            localPosition2.y = -5000;
-            panelHints.transform.localPosition = localPosition2;
+            Vector3 localPosition = panelHints.transform.localPosition;
+            localPosition.y = -5000;
+            panelHints.transform.localPosition = localPosition;
         }
     }
 

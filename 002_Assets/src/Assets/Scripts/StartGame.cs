@@ -152,7 +152,7 @@ public class StartGame : MonoBehaviour
 			Buttons[i].name = "Level" + (i + 1); 
 			float scaleFactor = GUISettings.MyScreen.y/768;
 			Buttons[i].localScale = new Vector3(scaleFactor, scaleFactor, scaleFactor);
-			Buttons[i].position = new Vector3 (Colums * Delta_X + (Colums - 1) * ButtonWidth - ScreenWidth/2f + ButtonWidth/2f, ScreenHeight/2f - ButtonHiehgt/2f - Delta_Y * (Rows + 1) - Rows * (ButtonHiehgt) - 125f, 10f);
+			Buttons[i].position = new Vector3 (Colums * Delta_X + (Colums - 1) * ButtonWidth - ScreenWidth/2f + ButtonWidth/2f, ScreenHeight/2f - ButtonHiehgt/2f - Delta_Y * (Rows + 1) - Rows * ButtonHiehgt - 125f, 10f);
 			Buttons[i].parent = Levels.transform;		
 			LevList[Buttons[i].name] = i;
 		}

@@ -61,13 +61,13 @@ public class QuickMessage : MonoBehaviour
             this.startX = 1500;
         if (this.placement == "Top")
         {
-            this.startY = ((lScreenSize * 0.5f) + dialogBGHeight);
-            this.endY = ((lScreenSize * 0.5f) - (dialogBGHeight * 0.5f) - 20f);
+            this.startY = (lScreenSize * 0.5f) + dialogBGHeight;
+            this.endY = (lScreenSize * 0.5f) - (dialogBGHeight * 0.5f) - 20f;
         }
         if (this.placement == "Bottom")
         {
-            this.startY = (0f - (lScreenSize * 0.5f) - dialogBGHeight);
-            this.endY = (0f - (lScreenSize * 0.5f) + ((dialogBGHeight * 0.5f) + 20f));
+            this.startY = 0f - (lScreenSize * 0.5f) - dialogBGHeight;
+            this.endY = 0f - (lScreenSize * 0.5f) + ((dialogBGHeight * 0.5f) + 20f);
         }
         gameObject.transform.localPosition = new Vector3(startX, startY, 0f);
         iTween.MoveTo(gameObject, new Hashtable() { { "position", new Vector3(endX, endY, 0f) }, { "time", 0.6f }, { "islocal", true }, { "easetype", "easeOutBack" } });

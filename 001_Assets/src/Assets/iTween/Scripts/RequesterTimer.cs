@@ -113,8 +113,8 @@ public class RequesterTimer : MonoBehaviour
 
     public virtual void setTimeLabel()
     {
-        int totalSec = ((int)Mathf.Floor(timer));
-        int totalMin = ((int)Mathf.Floor(totalSec / 60));
+        int totalSec = (int)Mathf.Floor(timer);
+        int totalMin = totalSec / 60;
 
         string curLabel = null;
 
@@ -126,7 +126,7 @@ public class RequesterTimer : MonoBehaviour
         }
         else
         {
-            curLabel = string.Empty + totalMin + ":";
+            curLabel = totalMin + ":";
         }
 
         if (totalSec < 10)
@@ -135,7 +135,7 @@ public class RequesterTimer : MonoBehaviour
         }
         else
         {
-            curLabel += string.Empty + totalSec;
+            curLabel += totalSec;
         }
 
         timeLabel.text = curLabel;

@@ -53,7 +53,7 @@ public class MapControll : MonoBehaviour {
         Vector2 pointerPos = new Vector2();
         foreach (var position in PlayerPositions)
         {
-            if (position.SceneName == (YachtSceneNames)(_currentSceneNum) )
+            if (position.SceneName == (YachtSceneNames)_currentSceneNum )
             {
                 ScrollMap.ScrollFloor(position.floor);
                 pointerPos =  position.Extended ? position.ExtendedPositions[StaticData.GetCameraPos()].position : position.Position.position;
@@ -93,7 +93,7 @@ public class MapControll : MonoBehaviour {
                     break;
                 }
             }
-            print("yangerItem " + (_currentItemNum));
+            print("yangerItem " + _currentItemNum);
 
             MapObjects[_currentItemNum].EventOjbect.SetActive(true);
             
